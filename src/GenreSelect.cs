@@ -1,0 +1,54 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+//类型选择二级菜单
+public class GenreSelect : MonoBehaviour
+{
+    [SerializeField]
+    private Text txtTitle;
+
+    [SerializeField]
+    private SlideablePanel PanelSelect;
+
+    [SerializeField]
+    private Button SelectProty;
+
+    void Start()
+    {
+        txtTitle.text = Singleton<ConfigSaveFile>.Instance.IsChinese ? "选择类型" : "Genre Select";
+        StartCoroutine(InitSelection());
+    }
+
+    private IEnumerator InitSelection()
+    {
+        List<Skill> skillist = GameSkillManager.Instance.GetAllSkillWithType(GameSKillType.Genre, false);
+        foreach (Skill info in skillist)
+        {
+            Button go = Instantiate(SelectProty, PanelSelect.transform);
+            go.gameObject.SetActive(true);
+            bool unlock = GameSkillManager.Instance.IsSkillUnlock(GameSKillType.Genre, info);
+            go.GetComponentInChildren<Text>().text = unlock ? info.Name : "?";
+            go.onClick.AddListener(() =>
+            {
+                OnSelectTheme(info);
+            });
+            go.GetComponent<Button>().interactable = unlock;
+            go.transform.Find("imgLock").gameObject.SetActive(!unlock);
+            if (!unlock)
+            {
+                go.GetComponent<Image>().sprite = Singleton<DevelopGame>.Instance.GraySelectSprite;
+            }
+        }
+
+        yield return new WaitForSeconds(0.1f);
+        PanelSelect.UpdateHorizontalSize((skillist.Count + 1) / 2, true);
+    }
+
+    private void OnSelectTheme(Skill info)
+    {
+        Singleton<DevelopGame>.Instance.OnSelectItem(GameSKillType.Genre, info);
+        Destroy(gameObject);
+    }
+}
