@@ -76,6 +76,10 @@ public class AdsManager : Singleton<AdsManager>
 
     void HandleRewardBasedVideoClosed(object sender, EventArgs args)
     {
+        if (mVideoType == VideoType.Boost)
+        {
+            Singleton<GameTimeLoop>.Instance.IsLoopStart = true;
+        }
         if (isVideoAdsReward)
         {
             GetVideoAward();

@@ -3,9 +3,12 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-//类型选择二级菜单
+//类型选择二级菜单 (题材选择也用它)
 public class GenreSelect : MonoBehaviour
 {
+    [SerializeField]
+    private GameSKillType SkillType = GameSKillType.Genre;
+
     [SerializeField]
     private Text txtTitle;
 
@@ -17,18 +20,19 @@ public class GenreSelect : MonoBehaviour
 
     void Start()
     {
-        txtTitle.text = Singleton<ConfigSaveFile>.Instance.IsChinese ? "选择类型" : "Genre Select";
+        bool isChinese = Singleton<ConfigSaveFile>.Instance.IsChinese;
+        txtTitle.text = SkillType == GameSKillType.Theme ? (isChinese ? "选择题材" : "Theme Select") : (isChinese ? "选择类型" : "Genre Select");
         StartCoroutine(InitSelection());
     }
 
     private IEnumerator InitSelection()
     {
-        List<Skill> skillist = GameSkillManager.Instance.GetAllSkillWithType(GameSKillType.Genre, false);
+        List<Skill> skillist = GameSkillManager.Instance.GetAllSkillWithType(SkillType, false);
         foreach (Skill info in skillist)
         {
             Button go = Instantiate(SelectProty, PanelSelect.transform);
             go.gameObject.SetActive(true);
-            bool unlock = GameSkillManager.Instance.IsSkillUnlock(GameSKillType.Genre, info);
+            bool unlock = GameSkillManager.Instance.IsSkillUnlock(SkillType, info);
             go.GetComponentInChildren<Text>().text = unlock ? info.Name : "?";
             go.onClick.AddListener(() =>
             {
@@ -48,7 +52,7 @@ public class GenreSelect : MonoBehaviour
 
     private void OnSelectTheme(Skill info)
     {
-        Singleton<DevelopGame>.Instance.OnSelectItem(GameSKillType.Genre, info);
+        Singleton<DevelopGame>.Instance.OnSelectItem(SkillType, info);
         Destroy(gameObject);
     }
 }
