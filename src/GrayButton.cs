@@ -10,7 +10,7 @@ using UnityEngine.UI.Extensions;
 using LitJson;
 using Doozy.Runtime.Signals;
 
-public class AutoGrayButton : Button
+public class GrayButton : Button
 {
     Image BtnImage;
     void Awake()
