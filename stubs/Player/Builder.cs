@@ -25,6 +25,10 @@ namespace Player
         public Spec[] Items;
         public object Value;
         public bool Asset;
+        /// <summary>The field points at a component on its own object.</summary>
+        public bool Self;
+        /// <summary>Field name: what that field holds on this object's components, before the table's own.</summary>
+        public Dictionary<string, Spec> Set = new Dictionary<string, Spec>();
     }
 
     internal sealed class Builder
@@ -72,7 +76,7 @@ namespace Player
             Runtime.Attach(go, parent);
             foreach (var component in Split(spec.Components)) AddComponent(go, component);
             foreach (var child in spec.Children) MakeChild(go, child, depth);
-            foreach (var c in go.components.ToList()) Fill(c, depth);
+            foreach (var c in go.components.ToList()) Fill(c, spec.Set, depth);
             return go;
         }
 
@@ -108,7 +112,7 @@ namespace Player
             if (existing != null) return existing;
             var component = go.AddComponent(type);
             if (component is Animator animator && parts.Length > 1)
-                animator.triggerEvents.AddRange(parts[1].Split(';'));
+                animator.triggerEvents.AddRange(parts[1].Split(';'));  // "Trigger>Message"; no trigger: the clip that plays on enable
             if (component is Button)
             {
                 if (go.GetComponent<Image>() == null) go.AddComponent(typeof(Image));
@@ -120,7 +124,7 @@ namespace Player
             return component;
         }
 
-        void Fill(Component component, int depth)
+        void Fill(Component component, Dictionary<string, Spec> set, int depth)
         {
             var type = component.GetType();
             if (type.Assembly != GameAssembly) return;
@@ -128,7 +132,7 @@ namespace Player
             {
                 if (field.DeclaringType.Assembly != GameAssembly) continue;
                 var key = field.DeclaringType.Name + "." + field.Name;
-                if (table.Fields.TryGetValue(key, out var spec))
+                if (set.TryGetValue(field.Name, out var spec) || table.Fields.TryGetValue(key, out spec))
                     field.SetValue(component, Value(spec, field.FieldType, field.Name, component.gameObject, depth));
                 else if (field.GetValue(component) == null)
                     field.SetValue(component, Auto(field.FieldType, field.Name, component.gameObject, depth));
@@ -145,14 +149,23 @@ namespace Player
                 return Placeholder(type, fieldName);
             if (depth >= MaxDepth) return null;
             bool prefab = IsPrefabName(fieldName);
+            var named = prefab ? null : owner.transform.Find(fieldName);
+            if (named != null)
+            {
+                if (type == typeof(GameObject)) return named.gameObject;
+                if (typeof(Transform).IsAssignableFrom(type)) return named;
+                return named.gameObject.components.FirstOrDefault(type.IsInstanceOfType) ?? AddComponent(named.gameObject, type.Name);
+            }
             if (type == typeof(GameObject))
                 return Make(new Spec(), fieldName, prefab ? null : owner.transform, prefab, depth + 1);
             if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
-            if (!prefab)
+            // A field of one of the project's own types that an enclosing object holds points at it, as a
+            // scene would wire a child to its parent; engine components always get a child of their own.
+            if (!prefab && type.Assembly == GameAssembly)
                 for (var t = owner.transform; t != null; t = t.parent)
                 {
-                    var found = t.gameObject.components.FirstOrDefault(c => type.IsInstanceOfType(c) && !(c is Transform));
-                    if (found != null && type != typeof(Transform) && type != typeof(RectTransform)) return found;
+                    var found = t.gameObject.components.FirstOrDefault(type.IsInstanceOfType);
+                    if (found != null) return found;
                 }
             var go = Make(new Spec { Components = typeof(Transform).IsAssignableFrom(type) ? string.Empty : type.Name },
                 fieldName, prefab ? null : owner.transform, prefab, depth + 1);
@@ -169,7 +182,13 @@ namespace Player
 
         object Value(Spec spec, Type type, string fieldName, GameObject owner, int depth)
         {
-            if (spec.Value != null) return spec.Value;
+            if (spec.Value != null)
+                return type.IsEnum ? Enum.ToObject(type, spec.Value) : spec.Value;
+            if (spec.Self)
+            {
+                foreach (var component in Split(spec.Components)) AddComponent(owner, component);
+                return owner.components.First(type.IsInstanceOfType);
+            }
             if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
             {
                 var element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
@@ -190,7 +209,7 @@ namespace Player
             var components = spec.Components;
             if (components == string.Empty && typeof(Component).IsAssignableFrom(type) && !typeof(Transform).IsAssignableFrom(type))
                 components = type.Name;
-            var go = Make(new Spec { Components = components, Children = spec.Children, Active = spec.Active },
+            var go = Make(new Spec { Components = components, Children = spec.Children, Active = spec.Active, Set = spec.Set },
                 prefab ? Split(components).FirstOrDefault() ?? fieldName : fieldName, prefab ? null : owner.transform, prefab, depth + 1);
             if (type == typeof(GameObject)) return go;
             return go.components.First(c => type.IsInstanceOfType(c));

@@ -2,6 +2,7 @@
 // scene has, which prefabs the fields hold, the sprite arrays the code indexes, the named children the code finds
 // and the animation events that a clip's end would send. Engine scenes and art are not part of the source.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Player
 {
@@ -12,27 +13,177 @@ namespace Player
         static Spec Obj(string components, params string[] children) => new Spec { Components = components, Children = children };
         static Spec Prefab(string components, params string[] children) => new Spec { Components = components, Children = children, IsPrefab = true };
         static Spec Off(Spec spec) { spec.Active = false; return spec; }
+        static Spec Set(Spec spec, string field, Spec value) { spec.Set[field] = value; return spec; }
         static Spec Sprites(int count) => new Spec { Count = count, Element = new Spec { Asset = true } };
         static Spec Many(int count, Spec element) => new Spec { Count = count, Element = element };
         static Spec List(params Spec[] items) => new Spec { Items = items };
         static Spec Value(object value) => new Spec { Value = value };
+        static Spec Children(string prefix, int count, string components) =>
+            Obj(string.Empty, Enumerable.Range(0, count).Select(i => prefix + i + ":" + components).ToArray());
+
+        /// <summary>An office: its seats (free while inactive), chairs and the employees who can sit there.</summary>
+        static Spec Office(int seats) =>
+            Set(Set(Set(Obj("Scenario"),
+                "Seats", List(Enumerable.Range(0, seats).Select(_ => Off(Obj(string.Empty, "AniPos"))).ToArray())),
+                "Chairs", Many(seats, Obj(string.Empty))),
+                "Employees", List(Enumerable.Range(0, seats).Select(i => Set(Prefab("Employ"), "employID", Value(i + 1))).ToArray()));
 
         /// <summary>Scene name: its root objects, each named after its first component.</summary>
         public readonly Dictionary<string, Spec[]> Scenes = new Dictionary<string, Spec[]>
         {
             ["Logo"] = new[] { Obj("LogoManager"), Obj("Managers") },
             ["Title"] = new[] { Obj("TitleManagers") },
+            ["Main"] = new[]
+            {
+                Obj("PanelBackgroud"), Obj("PanelSales"), Obj("PanelCost"), Obj("PanelUnlock"),
+                Obj("ButtonEmployee,Button"), Obj("PanelBottom"),
+            },
         };
 
         /// <summary>"Class.field": what the field holds where the name alone does not say.</summary>
         public readonly Dictionary<string, Spec> Fields = new Dictionary<string, Spec>
         {
             ["LogoManager.NextScene"] = Value("Title"),
+            ["Managers.ManagerProtys"] = List(
+                Prefab("ConfigSaveFile"), Prefab("AudioManager"), Prefab("BGMManager"), Prefab("DialogManager"),
+                Prefab("PlayerFileManager"), Prefab("GameTimeLoop"), Prefab("PlatformManager"), Prefab("AdsManager"),
+                Prefab("ShopManager"), Prefab("StuffManager")),
+            ["PlayerFileManager.WorkPlaceProty"] = Prefab("WorkPlaceManager"),
+            ["PlayerFileManager.PlayerProty"] = Prefab("PlayerData"),
+            ["PlayerData.PlayerManagers"] = List(
+                Prefab("HistoryManager"), Prefab("MarketManager"), Prefab("LiverpoorManager"), Prefab("ArchieveManager"),
+                Prefab("BettingManager"), Prefab("LotteryManager"), Prefab("LoanManager"), Prefab("GamePlatformManager"),
+                Prefab("GameDevelopManager"), Prefab("GameReleaseManager"), Prefab("ResearchManager"),
+                Prefab("TrainningManager"), Prefab("TutorialManager"), Prefab("HackCheck"), Prefab("RankManager"),
+                Prefab("Timeline"), Prefab("IndustryTrendManager"), Prefab("SponsoredManager")),
+
+            // Sprite arrays in the number the code indexes.
+            ["BGMManager.audioClips"] = Sprites(1),
+            ["ShopManager.ItemSprite"] = Sprites(7),
+            ["LotteryManager.Icons"] = Sprites(8),
+            ["GameDevelopManager.PlatformIcons"] = Sprites(8),
+            ["MarketManager.items"] = Sprites(6),
+            ["WorkPlaceManager.items"] = Sprites(6),
+            ["ArchieveManager.Icons"] = Sprites(7),
+            ["ArchieveManager.Models"] = Sprites(7),
+            ["PanelArchieve.IconSprites"] = Sprites(7),
+            ["RankManager.Sprites"] = Sprites(10),
+            ["RankManager.TopThree"] = Many(3, Value(UnityEngine.Color.white)),
+            ["StuffManager.HeadIcons"] = Sprites(9),
+            ["StuffManager.FireIcons"] = Sprites(9),
+            ["DialogFireConfirm.EmployeeHead"] = Sprites(9),
+            ["PanelSales.BackImages"] = Sprites(2),
+            ["PanelGraphics.LineColors"] = Many(4, Value(UnityEngine.Color.white)),
+            ["GameReviews.Icons"] = Sprites(5),
+            ["GameReviews.Names"] = Value(new[] { "Pixel Weekly", "Play Review", "Game Daily", "Joypad", "Next Level" }),
+            ["SubLessonProty.ColorsPattern"] = Value(new[] { "1e7635", "c1570a", "95349e" }),
+
+            // The title screen and the dialogs that the dialog manager opens.
+            ["CreateDialog.btnConfirm"] = Obj("GrayButton"),
+            ["DialogBankruptNew.TitleScene"] = Value("Title"),
+            ["GameReviews.btnConfirm"] = Obj("GrayButton"),
+            ["GameReviews.txtScore"] = Obj("Text", "imgStar"),
+            ["DialogFinishMaking.Animation"] = Obj(string.Empty, "imgGame", "name/desc:Text", "name/txtPlat:Text",
+                "genre/desc:Text", "genre/txtPlat:Text", "theme/desc:Text", "theme/txtPlat:Text", "time/desc:Text", "time/txtPlat:Text"),
+            ["FinaleDesu.DetailCN"] = Off(Children("detail", 8, "Text")),
+            ["FinaleDesu.DetailEN"] = Off(Children("detail", 8, "Text")),
+            ["PanelArchieve.PanelNormal"] = Obj(string.Empty, "!txtName:Text", "!txtDesc:Text", "!txtNameEN:Text", "!txtDescEN:Text"),
+            ["PanelArchieve.PanelWithIcon"] = Obj(string.Empty, "!txtName:Text", "!txtDesc:Text", "!txtNameEN:Text", "!txtDescEN:Text"),
+            ["EmpolyeeProty.Abilitys"] = Many(3, Obj(string.Empty, "desc:Text", "txtAb:Text", "imgProgress:Image")),
+
+            // The bottom bar: each button carries its caption, and some the animation the code finds by name.
+            ["PanelBottom.BtnDevelop"] = Obj("Button,ButtonName"),
+            ["PanelBottom.BtnResearch"] = Obj("Button,ButtonName"),
+            ["PanelBottom.BtnHire"] = Obj("Button,ButtonName"),
+            ["PanelBottom.BtnTrain"] = Obj("Button,ButtonName"),
+            ["PanelBottom.BtnPlace"] = Obj("Button,ButtonName", "LotteryAni:Image"),
+            ["PanelBottom.BtnPromotion"] = Obj("Button,ButtonName"),
+            ["PanelBottom.BtnRank"] = Obj("Button,ButtonName"),
+            ["PanelBottom.BtnBet"] = Obj("Button,ButtonName", "LotteryAni:Image"),
+            ["PanelBottom.BtnLottery"] = Obj("Button,ButtonName", "LotteryAni:Image"),
+            ["PanelBottom.BtnArchieve"] = Obj("Button,ButtonName"),
+            ["PanelBottom.BtnShop"] = Obj("Button,ButtonName"),
+            ["PanelBottom.BtnNews"] = Obj("Button,ButtonName"),
+
+            // Develop a game.
+            ["PanelDetail.SubThemeProty"] = Set(Prefab("GenreSelect"), "SkillType", Value(8)),
+            ["PanelDetail.SubGenreProty"] = Prefab("GenreSelect"),
+            ["PanelDetail.SubPlatProty"] = Prefab("PlatformSelect"),
+            ["GenreSelect.SelectProty"] = Prefab("Button", "imgLock:Image"),
+            ["CommonSelect.SelectProty"] = Prefab("Button", "imgLock:Image"),
+            ["DevSubDialog.SubSelectProty"] = Prefab("DevSubSelect,ShadowButton"),
+            ["DevSubSelect.txtTitle"] = Obj("ImageText", "iconFree:Image"),
+            ["PanelGraphics.animator"] = new Spec { Self = true, Components = "Animator:MoveNext>OnMoveNextFinish" },
+            ["PanelGraphics.ItemProty"] = Prefab("GraphicsProty,Image,Animator"),
+
+            // Company.
+            ["PanelBackgroud.Scenarios"] = List(Office(0), Office(2), Office(3), Office(4), Office(6), Office(8)),
+            ["PanelBackgroud.PlayerMale"] = Set(Prefab("Character"), "isPlayer", Value(true)),
+            ["PanelBackgroud.PlayerFemale"] = Set(Prefab("Character"), "isPlayer", Value(true)),
+            ["StuffHireManager.BtnDraw"] = Obj("GrayButton", "txtDraw:SpecialText"),
+            ["StuffHireManager.BtnFreeDraw"] = Obj("GrayButton", "txtFreeDraw:SpecialText"),
+            ["StuffHireManager.StuffProty"] = Prefab("StuffResult"),
+            ["StuffResult.BtnHire"] = Obj("GrayButton"),
+            ["PlaceSelectProty.BtnAccept"] = Obj("ShadowButton"),
+            ["PlaceSelectProty.BtnPurchase"] = Obj("ShadowButton"),
+            ["MarketContentProty.btnAccept"] = Obj("ShadowButton"),
+            ["MarketContentProty.btnPurchase"] = Obj("ShadowButton"),
+            ["ResearchOther.ContentProty"] = Prefab("ResearchContentProty,ShadowButton"),
+            ["ResearchTechContentProty.btnConfirm"] = Obj("ShadowButton"),
+            ["ResearchContentProty.Shadows"] = Many(1, Obj(string.Empty)),
+            ["ResearchTechContentProty.Shadows"] = Many(1, Obj(string.Empty)),
+            ["PanelResearch.UpSelectProty"] = Prefab("DoubleSpriteButton,Button"),
+            ["ResearchTech.SideSelectProty"] = Prefab("DoubleSpriteButton,Button"),
+            ["DialogArchievement.SideSelectProty"] = Prefab("DoubleSpriteButton,Button"),
+            ["DialogTranning.StuffProty"] = Prefab("TrainningStuffProty,Button"),
+            ["TrainLessonProty.SelectProty"] = Prefab("SubLessonProty,Button"),
+            ["DialogTranning.txtPurchaseNormal"] = Obj(string.Empty, "txtAmount:Text"),
+            ["LiverpoorManager.UnlockProty"] = Prefab("UnlockPanel,Button"),
+
+            // Shop, bets, lottery, achievements, rankings.
+            ["DialogShop.ItemProty"] = Prefab("ShopItem"),
+            ["DialogBet.BetAreaProty"] = Prefab("BetArea,Button", "txtName:Text"),
+            ["DialogBet.BetAreaProty2"] = Prefab("BetArea,Button", "txtName:Text"),
+            ["DialogBet.HistoryProty"] = Prefab(string.Empty, "txtNumber:Text"),
+            ["DialogBet.Lockeds"] = Many(5, Obj("LockedPos")),
         };
 
         /// <summary>Component: the components that sit beside it on the same object.</summary>
         public readonly Dictionary<string, string[]> With = new Dictionary<string, string[]>
         {
+            ["AudioManager"] = new[] { "AudioSource" },
+            ["BGMManager"] = new[] { "AudioSource" },
+            ["Character"] = new[] { "SkeletonGraphic" },
+            ["Employ"] = new[] { "Button" },
+            ["TextAmount"] = new[] { "Text" },
+            ["SlideablePanel"] = new[] { "GridLayoutGroup" },
+            ["PanelArchieve"] = new[] { "Button" },
+            ["DevelopGame"] = new[] { "Animator" },
+            ["GraphicsProty"] = new[] { "Image", "Animator" },
+            ["DialogFinishMaking"] = new[] { "FinishAnimation", "Animator:>OnAnimateOver" },
+            ["RankProty"] = new[] { "Image" },
+            ["ResearchContentProty"] = new[] { "Image" },
+            ["ResearchTechContentProty"] = new[] { "Image" },
+            // Dialogs that the player closes with the dialog's own close control.
+            ["StuffHireManager"] = new[] { "DialogBase" },
+            ["DevelopGameNext"] = new[] { "DialogBase" },
+            ["GameReviews"] = new[] { "DialogBase" },
+            ["DialogLottery"] = new[] { "DialogBase" },
+            ["PanelTutorial"] = new[] { "DialogBase" },
+            ["DialogHint"] = new[] { "DialogBase" },
+            ["DialogShop"] = new[] { "DialogBase" },
+            ["DialogArchievement"] = new[] { "DialogBase" },
+            ["DialogRank"] = new[] { "DialogBase" },
+            ["PanelMarket"] = new[] { "DialogBase" },
+            ["PanelWorkPlace"] = new[] { "DialogBase" },
+            ["DialogBet"] = new[] { "DialogBase" },
+            ["DialogTranning"] = new[] { "DialogBase" },
+            ["PanelResearch"] = new[] { "DialogBase" },
+            ["DialogFireConfirm"] = new[] { "DialogBase" },
+            ["DialogFireEmployee"] = new[] { "DialogBase" },
+            ["DialogRaiseMark2"] = new[] { "DialogBase" },
+            ["GenreSelect"] = new[] { "DialogBase" },
+            ["PlatformSelect"] = new[] { "DialogBase" },
         };
     }
 }

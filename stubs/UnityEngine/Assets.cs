@@ -38,7 +38,8 @@ namespace UnityEngine
 
     /// <summary>
     /// Keeps the triggers it is given. Where a clip would end with an animation event, the scene table lists the
-    /// trigger and the message ("Trigger:Message"), and the message is sent in the next frame, as the clip's end would.
+    /// trigger and the message ("Trigger>Message"; no trigger: the clip that plays when the object is enabled), and
+    /// the message is sent in the next frame, as the clip's end would.
     /// </summary>
     public class Animator : Behaviour
     {
@@ -51,10 +52,15 @@ namespace UnityEngine
         public void SetTrigger(string name)
         {
             lastTrigger = name;
+            SendEvents(name);
+        }
+
+        internal void SendEvents(string trigger)
+        {
             foreach (var entry in triggerEvents)
             {
-                var parts = entry.Split(':');
-                if (parts[0] == name) Runtime.QueueAnimationEvent(gameObject, parts[1]);
+                var parts = entry.Split('>');
+                if (parts[0] == trigger) Runtime.QueueAnimationEvent(gameObject, parts[1]);
             }
         }
     }

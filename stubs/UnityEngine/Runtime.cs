@@ -106,7 +106,9 @@ namespace UnityEngine
         /// <summary>Awake on first activation, then OnEnable, and Start queued for the next frame.</summary>
         internal static void Wake(Component c)
         {
-            if (Building || !(c is MonoBehaviour mb) || mb.destroyed) return;
+            if (Building) return;
+            if (c is Animator animator) animator.SendEvents(string.Empty);
+            if (!(c is MonoBehaviour mb) || mb.destroyed) return;
             if (!mb.awoken)
             {
                 mb.awoken = true;
