@@ -81,6 +81,7 @@ namespace Player
             // The title screen and the dialogs that the dialog manager opens.
             ["CreateDialog.btnConfirm"] = Obj("GrayButton"),
             ["DialogBankruptNew.TitleScene"] = Value("Title"),
+            ["PanelFinacial.FinacialOutcome"] = Set(Obj("FinancialProty"), "finacialType", Value(1)),
             ["GameReviews.btnConfirm"] = Obj("GrayButton"),
             ["GameReviews.txtScore"] = Obj("Text", "imgStar"),
             ["DialogFinishMaking.Animation"] = Obj(string.Empty, "imgGame", "name/desc:Text", "name/txtPlat:Text",

@@ -51,13 +51,19 @@ namespace UnityEngine
             t.IsClass && t != typeof(string) && !t.IsArray && !typeof(Object).IsAssignableFrom(t) &&
             !(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) && IsElement(t);
 
+        /// <summary>A data object as Unity's serializer makes one: by its parameterless constructor, else blank.</summary>
+        internal static object Create(Type t) =>
+            t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true)
+                : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+
         internal static object NewDefault(Type t, int depth)
         {
             if (t == typeof(string)) return string.Empty;
             if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(t);
             if (!IsDataClass(t) || depth > MaxDepth) return null;
-            var obj = Activator.CreateInstance(t, true);
+            var obj = Create(t);
             FillDefaults(obj, depth + 1);
             return obj;
         }
@@ -146,7 +152,7 @@ namespace UnityEngine
                 return result;
             }
             if (depth > MaxDepth) return null;
-            var clone = Activator.CreateInstance(type, true);
+            var clone = Create(type);
             CopyFields(value, clone, map, depth + 1);
             return clone;
         }

@@ -114,7 +114,7 @@ namespace UnityEngine
                 foreach (var item in items) list.Add(item);
                 return list;
             }
-            var obj = Activator.CreateInstance(type, true);
+            var obj = Cloner.Create(type);
             if (e.ValueKind != JsonValueKind.Object) return obj;
             foreach (var f in Cloner.SerializedFields(type))
             {
