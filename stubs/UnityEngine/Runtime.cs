@@ -26,7 +26,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<(GameObject target, string message)> animationEvents = new List<(GameObject, string)>();
-        static readonly Dictionary<(Type, string), MethodInfo> messageCache = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string), Action<Component>> messageCache = new Dictionary<(Type, string), Action<Component>>();
 
         class InvokeEntry
         {
@@ -68,7 +68,8 @@ namespace UnityEngine
             buildDepth = 0;
         }
 
-        static MethodInfo FindMessage(Type type, string name)
+        /// <summary>The message method by name, private ones and those of base classes too, as Unity finds it.</summary>
+        static Action<Component> FindMessage(Type type, string name)
         {
             if (messageCache.TryGetValue((type, name), out var cached)) return cached;
             MethodInfo found = null;
@@ -78,18 +79,23 @@ namespace UnityEngine
                     .FirstOrDefault(m => m.Name == name && m.GetParameters().All(p => p.IsOptional));
                 if (found != null) break;
             }
-            messageCache[(type, name)] = found;
-            return found;
+            Action<Component> call = null;
+            if (found != null)
+            {
+                var args = found.GetParameters().Select(p => p.DefaultValue).ToArray();
+                call = target => found.Invoke(target, args);
+            }
+            return messageCache[(type, name)] = call;
         }
 
         /// <summary>Calls a message by name; an exception is printed and the frame goes on, as in Unity.</summary>
         internal static void SendMessage(Component target, string name)
         {
-            var method = FindMessage(target.GetType(), name);
-            if (method == null) return;
+            var call = FindMessage(target.GetType(), name);
+            if (call == null) return;
             try
             {
-                method.Invoke(target, method.GetParameters().Select(p => p.DefaultValue).ToArray());
+                call(target);
             }
             catch (TargetInvocationException e)
             {
