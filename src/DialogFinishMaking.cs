@@ -59,9 +59,9 @@ public class DialogFinishMaking : MonoBehaviour
             if (child.Find("desc") == null) continue;
 
             Text desc = child.Find("desc").GetComponent<Text>();
-            desc.text = names[i];
+            desc.text = names[i - 1];
             Text txt = child.Find("txtPlat").GetComponent<Text>();
-            txt.text = infos[i];
+            txt.text = infos[i - 1];
         }
     }
 

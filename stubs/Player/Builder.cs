@@ -27,6 +27,8 @@ namespace Player
         public bool Asset;
         /// <summary>The field points at a component on its own object.</summary>
         public bool Self;
+        /// <summary>The field points at the object's child of this name, which another field's filling finds too.</summary>
+        public string Named;
         /// <summary>Field name: what that field holds on this object's components, before the table's own.</summary>
         public Dictionary<string, Spec> Set = new Dictionary<string, Spec>();
     }
@@ -184,6 +186,10 @@ namespace Player
         {
             if (spec.Value != null)
                 return type.IsEnum ? Enum.ToObject(type, spec.Value) : spec.Value;
+            if (spec.Named != null)
+                return owner.transform.Find(spec.Named) is Transform named && typeof(Component).IsAssignableFrom(type) && !typeof(Transform).IsAssignableFrom(type)
+                    ? named.gameObject.components.FirstOrDefault(type.IsInstanceOfType) ?? AddComponent(named.gameObject, type.Name)
+                    : Auto(type, spec.Named, owner, depth);
             if (spec.Self)
             {
                 foreach (var component in Split(spec.Components)) AddComponent(owner, component);

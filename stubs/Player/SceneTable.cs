@@ -107,13 +107,17 @@ namespace Player
             ["PanelBottom.BtnNews"] = Obj("Button,ButtonName"),
 
             // Develop a game.
+            ["DevelopGame.BtnClose"] = new Spec { Named = "btnClose" },  // DialogBase's close button
+            ["DevelopGame.PanelFeature"] = Off(Obj("PanelFeature")),
             ["PanelDetail.SubThemeProty"] = Set(Prefab("GenreSelect"), "SkillType", Value(8)),
             ["PanelDetail.SubGenreProty"] = Prefab("GenreSelect"),
             ["PanelDetail.SubPlatProty"] = Prefab("PlatformSelect"),
             ["GenreSelect.SelectProty"] = Prefab("Button", "imgLock:Image"),
             ["CommonSelect.SelectProty"] = Prefab("Button", "imgLock:Image"),
             ["DevSubDialog.SubSelectProty"] = Prefab("DevSubSelect,ShadowButton"),
+            ["DevSubSelect.btnSelect"] = new Spec { Self = true, Components = "ShadowButton" },
             ["DevSubSelect.txtTitle"] = Obj("ImageText", "iconFree:Image"),
+            ["PanelSales.PanelGameProty"] = new Spec { Components = "PanelGameSale", IsPrefab = false, Active = false },
             ["PanelGraphics.animator"] = new Spec { Self = true, Components = "Animator:MoveNext>OnMoveNextFinish" },
             ["PanelGraphics.ItemProty"] = Prefab("GraphicsProty,Image,Animator"),
 
@@ -159,7 +163,7 @@ namespace Player
             ["TextAmount"] = new[] { "Text" },
             ["SlideablePanel"] = new[] { "GridLayoutGroup" },
             ["PanelArchieve"] = new[] { "Button" },
-            ["DevelopGame"] = new[] { "Animator" },
+            ["DevelopGame"] = new[] { "Animator", "DialogBase" },
             ["GraphicsProty"] = new[] { "Image", "Animator" },
             ["DialogFinishMaking"] = new[] { "FinishAnimation", "Animator:>OnAnimateOver" },
             ["RankProty"] = new[] { "Image" },

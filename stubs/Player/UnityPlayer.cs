@@ -124,8 +124,16 @@ namespace Player
                 .Where(c => { var p = PathOf(c.gameObject); return p == path || p.EndsWith("/" + path); }).ToList();
         }
 
+        /// <summary>The one component at PATH; "PATH#N" picks the Nth of several, in the order show lists them.</summary>
         T Single<T>(string path, string what) where T : Component
         {
+            var hash = path.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(path.Substring(hash + 1), out var nth))
+            {
+                var all = Matching<T>(path.Substring(0, hash));
+                if (nth >= 1 && nth <= all.Count) return all[nth - 1];
+                path = path.Substring(0, hash);
+            }
             var found = Matching<T>(path);
             if (found.Count == 1) return found[0];
             if (found.Count == 0) output.WriteLine("no active " + what + " ends with '" + path + "'");
