@@ -15,8 +15,6 @@ public class DialogProcessing : MonoBehaviour
     private Text txtProgress;
     [SerializeField]
     private Button btnBoost;
-    [SerializeField]
-    private SpecialText txtBoost;
 
     private ProcessingType mType;
     private float mCurrent;
@@ -41,7 +39,7 @@ public class DialogProcessing : MonoBehaviour
                 txtTitle.text = isChinese ? "员工培训中" : "Training";
                 break;
         }
-        txtBoost.text = isChinese ? "看视频加速" : "Speed up";
+        btnBoost.GetComponentInChildren<Text>().text = isChinese ? "看视频加速" : "Speed up";
         btnBoost.gameObject.SetActive(type == ProcessingType.Making);
         btnBoost.onClick.AddListener(OnClickBoost);
 

@@ -39,8 +39,6 @@ public class Employ : MonoBehaviour
             return;
         }
         Singleton<AudioManager>.Instance.PlayClickAudio();
-        DialogFire dialog = Instantiate(DialogFireProty, Singleton<DialogManager>.Instance.transform);
-        dialog.gameObject.SetActive(true);
-        dialog.InitWithParam(transform.position, StuffID);
+        Singleton<DialogManager>.Instance.Open(DialogFireProty).InitWithParam(transform.position, StuffID);
     }
 }
