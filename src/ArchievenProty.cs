@@ -49,7 +49,7 @@ public class ArchievenProty : MonoBehaviour
         txtSCPoint.text = info.rewardSC.ToString();
 
         var current = Singleton<ArchieveManager>.Instance.GetProgress(info.id);
-        var total = info.progress;
+        long total = info.progress;
         if (info.mType == ArchievementType.Value)
         {
             total *= 1000000;

@@ -107,7 +107,7 @@ public class LotteryManager : Singleton<LotteryManager>
         int pastOdds = 0;
         foreach (var item in ItemDict)
         {
-            if (item.Value.odds + pastOdds >= seed)
+            if (item.Value.odds + pastOdds > seed)
             {
                 result = item.Value;
                 break;

@@ -147,6 +147,9 @@ namespace Player
             ["DialogBet.BetAreaProty2"] = Prefab("BetArea,Button", "txtName:Text"),
             ["DialogBet.HistoryProty"] = Prefab(string.Empty, "txtNumber:Text"),
             ["DialogBet.Lockeds"] = Many(5, Obj("LockedPos")),
+            ["DialogBet.PanelConfirm"] = Off(Obj("PanelConfirm")),
+            ["DialogBet.txtLastCN"] = Obj("Text,Outline"),
+            ["DialogBet.txtLastEN"] = Obj("Text,Outline"),
         };
 
         /// <summary>Component: the components that sit beside it on the same object.</summary>

@@ -1,5 +1,6 @@
 // Stand-in for the Unity player: it loads the first scene, runs the frames, takes the touch screen's input as
 // typed commands (show, click, type, wait, quit) and prints what the screen shows. Nothing is drawn.
+// A touch picks one of several same-named buttons by place; here "click PATH N" picks the Nth in screen order.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -47,7 +48,9 @@ namespace Player
                     Show();
                     break;
                 case "click":
-                    Click(rest);
+                    var last = rest.LastIndexOf(' ');
+                    if (last > 0 && int.TryParse(rest.Substring(last + 1), out var nth)) Click(rest.Substring(0, last), nth);
+                    else Click(rest);
                     Frames(1);
                     break;
                 case "type":
@@ -124,19 +127,20 @@ namespace Player
                 .Where(c => { var p = PathOf(c.gameObject); return p == path || p.EndsWith("/" + path); }).ToList();
         }
 
-        T Single<T>(string path, string what) where T : Component
+        T Single<T>(string path, string what, int nth = 0) where T : Component
         {
             var found = Matching<T>(path);
+            if (nth > 0) return nth <= found.Count ? found[nth - 1] : null;
             if (found.Count == 1) return found[0];
             if (found.Count == 0) output.WriteLine("no active " + what + " ends with '" + path + "'");
-            else output.WriteLine("several " + what + "s end with '" + path + "': " + string.Join(", ", found.Select(c => PathOf(c.gameObject))));
+            else output.WriteLine("several " + what + "s end with '" + path + "': " + string.Join(", ", found.Select(c => PathOf(c.gameObject))) + " (add a number N to pick the Nth)");
             return null;
         }
 
-        void Click(string path)
+        void Click(string path, int nth = 0)
         {
-            var button = Single<Button>(path, "button");
-            if (button == null) return;
+            var button = Single<Button>(path, "button", nth);
+            if (button == null) { if (nth > 0) output.WriteLine("no button " + nth + " ends with '" + path + "'"); return; }
             if (!button.interactable)
             {
                 output.WriteLine(PathOf(button.gameObject) + " is disabled: nothing happens");

@@ -11,6 +11,9 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         public abstract void RemoveAllListeners();
+
+        /// <summary>As Unity's invokable calls: a listener whose target object has been destroyed is skipped.</summary>
+        protected static bool AllowInvoke(Delegate call) => call != null && !(call.Target is Object o && !o);
     }
 
     [Serializable]
@@ -23,7 +26,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
-            foreach (var call in listeners.ToArray()) call?.Invoke();
+            foreach (var call in listeners.ToArray()) if (AllowInvoke(call)) call.Invoke();
         }
     }
 
@@ -37,7 +40,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
-            foreach (var call in listeners.ToArray()) call?.Invoke(arg0);
+            foreach (var call in listeners.ToArray()) if (AllowInvoke(call)) call.Invoke(arg0);
         }
     }
 }
