@@ -27,7 +27,7 @@ namespace Player
         public bool Asset;
         /// <summary>The field points at a component on its own object.</summary>
         public bool Self;
-        /// <summary>The field points at the object's child of this name, which another field's filling finds too.</summary>
+        /// <summary>The field points at the object's child of this name or path, which another field's filling finds too.</summary>
         public string Named;
         /// <summary>Field name: what that field holds on this object's components, before the table's own.</summary>
         public Dictionary<string, Spec> Set = new Dictionary<string, Spec>();
@@ -187,9 +187,16 @@ namespace Player
             if (spec.Value != null)
                 return type.IsEnum ? Enum.ToObject(type, spec.Value) : spec.Value;
             if (spec.Named != null)
-                return owner.transform.Find(spec.Named) is Transform named && typeof(Component).IsAssignableFrom(type) && !typeof(Transform).IsAssignableFrom(type)
-                    ? named.gameObject.components.FirstOrDefault(type.IsInstanceOfType) ?? AddComponent(named.gameObject, type.Name)
-                    : Auto(type, spec.Named, owner, depth);
+            {
+                // "parent/child": the child sits inside the named parent, which the parent's own field finds too.
+                var slash = spec.Named.LastIndexOf('/');
+                if (slash > 0) MakeChild(owner, spec.Named.Substring(0, slash), depth);
+                var parent = slash > 0 ? owner.transform.Find(spec.Named.Substring(0, slash)).gameObject : owner;
+                var found = Auto(type, spec.Named.Substring(slash + 1), parent, depth);
+                if (found is Component c)
+                    foreach (var component in Split(spec.Components)) AddComponent(c.gameObject, component);
+                return found;
+            }
             if (spec.Self)
             {
                 foreach (var component in Split(spec.Components)) AddComponent(owner, component);

@@ -18,6 +18,8 @@ namespace Player
         static Spec Many(int count, Spec element) => new Spec { Count = count, Element = element };
         static Spec List(params Spec[] items) => new Spec { Items = items };
         static Spec Value(object value) => new Spec { Value = value };
+        /// <summary>The field's object sits at this path inside its owner ("parent/child"), shown and hidden with the parent.</summary>
+        static Spec In(string path, string components = "") => new Spec { Named = path, Components = components };
         static Spec Children(string prefix, int count, string components) =>
             Obj(string.Empty, Enumerable.Range(0, count).Select(i => prefix + i + ":" + components).ToArray());
 
@@ -81,6 +83,11 @@ namespace Player
             // The title screen and the dialogs that the dialog manager opens.
             ["CreateDialog.btnConfirm"] = Obj("GrayButton"),
             ["DialogBankruptNew.TitleScene"] = Value("Title"),
+            ["DialogBankruptNew.txtLoan"] = In("btnLoan/txtLoan"),
+            ["DialogBankruptNew.txtInvest"] = In("btnInvest/txtInvest"),
+            ["DialogBankruptNew.txtPrice"] = In("btnInvest/txtPrice"),
+            ["DialogBankruptNew.txtMark"] = In("btnInvest/txtMark"),
+            ["DialogBankruptNew.txtGiveUp"] = In("btnGiveUp/txtGiveUp"),
             ["PanelFinacial.FinacialOutcome"] = Set(Obj("FinancialProty"), "finacialType", Value(1)),
             ["GameReviews.btnConfirm"] = Obj("GrayButton"),
             ["GameReviews.txtScore"] = Obj("Text", "imgStar"),
@@ -107,7 +114,7 @@ namespace Player
             ["PanelBottom.BtnNews"] = Obj("Button,ButtonName"),
 
             // Develop a game.
-            ["DevelopGame.BtnClose"] = new Spec { Named = "btnClose" },  // DialogBase's close button
+            ["DevelopGame.BtnClose"] = In("btnClose"),  // DialogBase's close button
             ["DevelopGame.PanelFeature"] = Off(Obj("PanelFeature")),
             ["PanelDetail.SubThemeProty"] = Set(Prefab("GenreSelect"), "SkillType", Value(8)),
             ["PanelDetail.SubGenreProty"] = Prefab("GenreSelect"),
@@ -130,6 +137,25 @@ namespace Player
             ["StuffHireManager.StuffProty"] = Prefab("StuffResult"),
             ["StuffResult.BtnHire"] = Obj("GrayButton"),
             ["PlaceSelectProty.BtnAccept"] = Obj("ShadowButton"),
+            ["PlaceSelectProty.txtAccept"] = In("BtnAccept/txtAccept"),
+            ["PlaceSelectProty.txtPrice"] = In("BtnPurchase/txtPrice"),
+            ["PlaceSelectProty.txtMark"] = In("BtnPurchase/txtMark"),
+            ["PlaceSelectProty.descSCPoint"] = In("PanelSCPoint/descSCPoint"),
+            ["PlaceSelectProty.txtSCPoint"] = In("PanelSCPoint/txtSCPoint"),
+            ["PlaceSelectProty.descCost"] = In("PanelCost/descCost"),
+            ["PlaceSelectProty.txtCost"] = In("PanelCost/txtCost"),
+            ["PlaceSelectProty.txtLock"] = In("ImgLock/txtLock"),
+            ["MarketContentProty.txtAccept"] = In("btnAccept/txtAccept"),
+            ["MarketContentProty.txtPrice"] = In("btnPurchase/txtPrice"),
+            ["MarketContentProty.txtMark"] = In("btnPurchase/txtMark"),
+            ["DialogFireConfirm.txtTrainning"] = In("btnTrainning/txtTrainning"),
+            ["DialogFireConfirm.txtFire"] = In("btnFire/txtFire"),
+            ["DialogTranning.txtTrain"] = In("BtnTrain/txtTrain"),
+            ["DialogTranning.txtPrice"] = In("BtnPurchase/txtPrice"),
+            ["DialogTranning.txtMark"] = In("BtnPurchase/txtMark"),
+            ["DialogTranning.descCost"] = In("PanelCost/descCost"),
+            ["DialogTranning.txtCost"] = In("PanelCost/txtCost"),
+            ["DialogTranning.txtSCPoint"] = In("PanelCost/txtSCPoint"),
             ["PlaceSelectProty.BtnPurchase"] = Obj("ShadowButton"),
             ["MarketContentProty.btnAccept"] = Obj("ShadowButton"),
             ["MarketContentProty.btnPurchase"] = Obj("ShadowButton"),
@@ -152,8 +178,15 @@ namespace Player
             ["DialogBet.HistoryProty"] = Prefab(string.Empty, "txtNumber:Text"),
             ["DialogBet.Lockeds"] = Many(5, Obj("LockedPos")),
             ["DialogBet.PanelConfirm"] = Off(Obj("PanelConfirm")),
-            ["DialogBet.txtLastCN"] = Obj("Text,Outline"),
-            ["DialogBet.txtLastEN"] = Obj("Text,Outline"),
+            ["DialogBet.txtLastCN"] = In("LastCN/txtLastCN", "Outline"),
+            ["DialogBet.txtLastEN"] = In("LastEN/txtLastEN", "Outline"),
+            ["DialogBet.txtCountDownCN"] = In("CountDownCN/txtCountDownCN"),
+            ["DialogBet.txtCountDownEN"] = In("CountDownEN/txtCountDownEN"),
+            ["DialogBet.txtStop"] = In("PanelStop/txtStop"),
+            ["DialogRank.txtFameCN"] = In("UnFameCN/txtFameCN"),
+            ["DialogRank.descUnFamedCN"] = In("UnFameCN/descUnFamedCN"),
+            ["DialogRank.txtFameEN"] = In("UnFameEN/txtFameEN"),
+            ["DialogRank.descUnFamedEN"] = In("UnFameEN/descUnFamedEN"),
         };
 
         /// <summary>Component: the components that sit beside it on the same object.</summary>

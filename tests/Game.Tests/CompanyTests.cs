@@ -227,8 +227,8 @@ namespace Game.Tests
 
             game.Click("PanelBottom/BtnTrain");
             Press(game, "Game programming teaching");
-            Assert.Equal("500K", game.Text("TrainningProty(Clone)/txtCost"));
-            Assert.Equal("20", game.Text("TrainningProty(Clone)/txtSCPoint"));
+            Assert.Equal("500K", game.Text("TrainningProty(Clone)/PanelCost/txtCost"));
+            Assert.Equal("20", game.Text("TrainningProty(Clone)/PanelCost/txtSCPoint"));
             long money = Save.currentMoney;
             int sc = Save.currentSC;
             game.Click("TrainningProty(Clone)/BtnTrain");
@@ -271,7 +271,7 @@ namespace Game.Tests
             Assert.True(ButtonShowing("Art design teaching").interactable);
             Singleton<PlayerData>.Instance.MinusPlayerMoney((int)Save.currentMoney - 999999);
             Press(game, "Programming practice contest");
-            Assert.Equal("1M", game.Text("TrainningProty(Clone)/txtCost"));
+            Assert.Equal("1M", game.Text("TrainningProty(Clone)/PanelCost/txtCost"));
             Assert.Contains("TrainningProty(Clone)/BtnTrain [button, disabled]", game.Show());
             Press(game, "Art design teaching");
             game.Click("TrainningProty(Clone)/BtnTrain");

@@ -417,7 +417,7 @@ namespace Game.Tests
         {
             using var game = Company(save => (save.BankruptTime, save.currentMoney) = (count - 1, 2000));
             WaitFor(game, "BankruptProty(Clone)/txtTitle: Bankrupt");
-            Assert.Equal((loan, price), (game.Text("txtLoan"), game.Text("BankruptProty(Clone)/txtPrice")));
+            Assert.Equal((loan, price), (game.Text("txtLoan"), game.Text("btnInvest/txtPrice")));
             if (loan == null)
             {
                 Assert.Contains("AndroidPurchase(7003)", game.Click("btnInvest"));

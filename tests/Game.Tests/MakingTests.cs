@@ -261,7 +261,6 @@ namespace Game.Tests
             Assert.DoesNotContain("BtnPromotion", game.Show());
             game.Wait(1.5f);
             game.Click("BtnPromotion");
-            Assert.Contains("ContentProty(Clone)/txtAccept: Advertising", game.Show());
             Assert.DoesNotContain("btnAccept", game.Show());
             game.Click("MarketProty(Clone)/btnClose");
 
