@@ -67,7 +67,6 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            UnityEngine.Debug.Log("end of test");
             if (ownsFolder) try { Directory.Delete(DataPath, true); } catch (IOException) { }
         }
     }
