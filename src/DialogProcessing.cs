@@ -57,10 +57,6 @@ public class DialogProcessing : MonoBehaviour
 
     void UpdateSecond(GameTimeLoop.FormatTime time)
     {
-        if (!this)
-        {
-            return;
-        }
         mCurrent++;
         UpdateProgress();
         if (mCurrent >= mTotal)
