@@ -11,7 +11,7 @@ using UnityEngine.UI;
 public class DialogBase : MonoBehaviour
 {
     [SerializeField]
-    private Button btnClose;
+    public Button btnClose;
 
     [SerializeField]
     private float StartAniTime = 0.3f;

@@ -129,16 +129,18 @@ public class DialogManager : Singleton<DialogManager>
     }
 
     /// <summary>
-    /// 提示框 (isNotice: the callers pass true for a notice; the hint dialog shows it the same way)
+    /// 提示框 (isNotice: a notice has no close button, only its confirm closes it)
     /// </summary>
     public void ShowTips(string content, string confirm, UnityAction action, string title, bool isNotice)
     {
-        ShowHint(content, confirm, action, title);
+        ShowTipsTitle(title, content, action, confirm, isNotice);
     }
 
     public void ShowTipsTitle(string title, string content, UnityAction action, string confirm, bool isNotice = false)
     {
-        ShowHint(content, confirm, action, title);
+        var hint = Open(HintProty);
+        hint.ShowUnlockTips(content, confirm, action, title);
+        hint.GetComponent<DialogBase>().btnClose.gameObject.SetActive(!isNotice);
     }
 
     public void ShowConfirm(string title, string content, UnityAction action, string confirm, string cancel)

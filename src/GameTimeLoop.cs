@@ -100,6 +100,7 @@ public class GameTimeLoop : Singleton<GameTimeLoop>
     {
         Debug.Log("StartWithTime:"+time);
         mCurrentTime = time;
+        CurMonthInCome = PlayerData.Instance.CurMonthIncome;
 
         isLoopStart = true;
 

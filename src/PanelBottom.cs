@@ -125,6 +125,8 @@ public class PanelBottom : Singleton<PanelBottom>
         }
 
         var timeline = Singleton<Timeline>.Instance;
+        var tutorial = Singleton<TutorialManager>.Instance;
+        BtnResearch.gameObject.SetActive(!tutorial.isTutorialLeft || tutorial.isResearchUnlock);
         BtnHire.gameObject.SetActive(timeline.workUnlockStop > 0);
         BtnPlace.gameObject.SetActive(timeline.workUnlockStop > 0);
         BtnPromotion.gameObject.SetActive(timeline.isPromotionActive);

@@ -89,7 +89,7 @@ public class PanelResearch : Singleton<PanelResearch> {
             btn.InitWithListener(() => { OnClickUpSelect(btn); }, name);
             btn.transform.position = UpSelectProty.transform.position + new Vector3(offset * index, 0);
 
-            if (types[i] == GameSKillType.None) {  // tech panel 
+            if (types[i] == GameSKillType.None || index == 0) {  // tech panel, else the first one shown
                 defaultPanelBtn = btn;
             }
             if (DefaultType == types[i]) {

@@ -99,6 +99,7 @@ public class PlayerData : Singleton<PlayerData> {
             
             //讀檔要把國外技能新檔案讀一遍
             GameSkillManager.Instance.UpdateSkillList();
+            GameSkillManager.Instance.UpdateSkillList(CurrentData.skilList);
         }
 
         Singleton<GameTimeLoop>.Instance.StartWithTime(CurrentData.currentTime);

@@ -48,13 +48,16 @@ public static class Tools
 
     #region 时间
 
+    static int lastTimeStamp;
+
     /// <summary>
-    /// 当前时间戳(Unix秒)
+    /// 当前时间戳(Unix秒)，兼作id：同一秒内再取时返回上一个值+1，一次运行中不重复
     /// Plain .NET only: it runs in field initialisers, also during deserialisation.
     /// </summary>
     public static int GetCurrentTimeStamp()
     {
-        return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        lastTimeStamp = Math.Max((int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), lastTimeStamp + 1);
+        return lastTimeStamp;
     }
 
     /// <summary>

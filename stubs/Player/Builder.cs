@@ -20,6 +20,8 @@ namespace Player
         public string[] Children = Array.Empty<string>();
         public bool? IsPrefab;
         public bool Active = true;
+        /// <summary>A button that starts non-interactable.</summary>
+        public bool Interactable = true;
         public int Count = -1;
         public Spec Element;
         public Spec[] Items;
@@ -195,6 +197,7 @@ namespace Player
                 var found = Auto(type, spec.Named.Substring(slash + 1), parent, depth);
                 if (found is Component c)
                     foreach (var component in Split(spec.Components)) AddComponent(c.gameObject, component);
+                if (!spec.Interactable) ((Selectable)found).interactable = false;
                 return found;
             }
             if (spec.Self)

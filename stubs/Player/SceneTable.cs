@@ -13,6 +13,7 @@ namespace Player
         static Spec Obj(string components, params string[] children) => new Spec { Components = components, Children = children };
         static Spec Prefab(string components, params string[] children) => new Spec { Components = components, Children = children, IsPrefab = true };
         static Spec Off(Spec spec) { spec.Active = false; return spec; }
+        static Spec Disabled(Spec spec) { spec.Interactable = false; return spec; }
         static Spec Set(Spec spec, string field, Spec value) { spec.Set[field] = value; return spec; }
         static Spec Sprites(int count) => new Spec { Count = count, Element = new Spec { Asset = true } };
         static Spec Many(int count, Spec element) => new Spec { Count = count, Element = element };
@@ -150,6 +151,7 @@ namespace Player
             ["MarketContentProty.txtMark"] = In("btnPurchase/txtMark"),
             ["DialogFireConfirm.txtTrainning"] = In("btnTrainning/txtTrainning"),
             ["DialogFireConfirm.txtFire"] = In("btnFire/txtFire"),
+            ["DialogTranning.BtnTrain"] = Disabled(In("BtnTrain")),  // until a lesson is chosen
             ["DialogTranning.txtTrain"] = In("BtnTrain/txtTrain"),
             ["DialogTranning.txtPrice"] = In("BtnPurchase/txtPrice"),
             ["DialogTranning.txtMark"] = In("BtnPurchase/txtMark"),
@@ -176,7 +178,7 @@ namespace Player
             ["DialogBet.BetAreaProty"] = Prefab("BetArea,Button", "txtName:Text"),
             ["DialogBet.BetAreaProty2"] = Prefab("BetArea,Button", "txtName:Text"),
             ["DialogBet.HistoryProty"] = Prefab(string.Empty, "txtNumber:Text"),
-            ["DialogBet.Lockeds"] = Many(5, Obj("LockedPos")),
+            ["DialogBet.Lockeds"] = Many(3, Obj("LockedPos")),
             ["DialogBet.PanelConfirm"] = Off(Obj("PanelConfirm")),
             ["DialogBet.txtLastCN"] = In("LastCN/txtLastCN", "Outline"),
             ["DialogBet.txtLastEN"] = In("LastEN/txtLastEN", "Outline"),

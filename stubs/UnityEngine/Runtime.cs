@@ -34,6 +34,7 @@ namespace UnityEngine
             public string method;
             public double due;
             public float repeat;
+            public int frame;
         }
 
         internal static IReadOnlyList<GameObject> Roots => roots;
@@ -276,7 +277,7 @@ namespace UnityEngine
 
         internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat)
         {
-            invokes.Add(new InvokeEntry { owner = owner, method = method, due = time + delay, repeat = repeat });
+            invokes.Add(new InvokeEntry { owner = owner, method = method, due = time + delay, repeat = repeat, frame = frameCount });
         }
 
         static void RunInvokes()
@@ -284,7 +285,7 @@ namespace UnityEngine
             foreach (var entry in invokes.ToList())
             {
                 if (!entry.owner) { invokes.Remove(entry); continue; }
-                if (time < entry.due - 1e-6) continue;
+                if (entry.frame == frameCount || time < entry.due - 1e-6) continue;  // no earlier than the next frame
                 if (entry.repeat > 0) entry.due += entry.repeat;
                 else invokes.Remove(entry);
                 SendMessage(entry.owner, entry.method);

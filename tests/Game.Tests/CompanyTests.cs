@@ -226,6 +226,7 @@ namespace Game.Tests
             game.Wait(0.1f);
 
             game.Click("PanelBottom/BtnTrain");
+            Assert.Contains("TrainningProty(Clone)/BtnTrain [button, disabled]", game.Show());   // until a lesson is chosen
             Press(game, "Game programming teaching");
             Assert.Equal("500K", game.Text("TrainningProty(Clone)/PanelCost/txtCost"));
             Assert.Equal("20", game.Text("TrainningProty(Clone)/PanelCost/txtSCPoint"));

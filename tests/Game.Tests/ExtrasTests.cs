@@ -117,11 +117,8 @@ namespace Game.Tests
             game.Click("BtnBet");
             Assert.Equal(result.ToString(), game.Text("HistoryProty(Clone)/txtNumber"));
             Assert.Equal((won > 0 ? won : -20).ToString(), game.Text("txtLastEN"));
-            game.Click("Lockeds2/btnUnlock");
-            game.Click("Lockeds3/btnUnlock");                           // no more than three slots
-            var screen = game.Show();
-            Assert.DoesNotContain("Lockeds2/btnUnlock", screen);
-            Assert.Contains("Lockeds3/btnUnlock [button]", screen);
+            game.Click("Lockeds2/btnUnlock");                           // the last of the three slots
+            Assert.DoesNotContain("btnUnlock", game.Show());
         }
 
         // J21
@@ -165,6 +162,7 @@ namespace Game.Tests
             Assert.Equal("299K", game.Text("PanelBottom/txtMoney"));   // -1K + 300K
 
             WaitFor(game, "Loan tips", 200);   // due after 96 weeks, with less than the 390K owed
+            for (int i = 0; i < 9 && game.Shows("HintProty(Clone)/btnClose"); i++) game.Click("HintProty(Clone)/btnClose#1");   // the notice has none
             Confirm(game, "principal + interest 390K");
             Assert.Equal("Loan 800K at 50% interest", game.Text("txtLoan"));
 
@@ -230,7 +228,10 @@ namespace Game.Tests
                 save.ArchievementRelate = string.Join("|", done.Select(i => i + "-" + i * 48));
                 save.historyStrs.Add("1=Pixel Quest=1=1=1=1=1=1=1=1=1=1=1=10000=40=0=0=1=10=500=2000000=5000=24=100=10|1=10|1=10|1=10|1=10|1");
             });
-            BuyPaid(game, 3, "2001");
+            var file = System.IO.Path.Combine(game.DataPath, "player_0.json");   // left within a second of reaching 1M
+            System.IO.File.WriteAllText(file, System.Text.RegularExpressions.Regex.Replace(System.IO.File.ReadAllText(file), "\"currentMoney\": \\d+", "\"currentMoney\": 1000000"));
+            game.Start();
+            game.Click("btnStart");
             WaitFor(game, "Mission completed! Then you can continue the game.", 6);
             game.Wait(0.5f);
             Assert.Equal(new[] { "A total of 1 games have been developed", "A total of 1 games with a score of 45",
@@ -299,6 +300,7 @@ namespace Game.Tests
         {
             using var game = Company();
             WaitFor(game, "The Acme studio you built wants to survive");
+            Assert.Null(game.Text("PanelBottom/BtnResearch/txtName"));   // research opens at step 7
             Assert.Equal("Tutorial", game.Text("HintProty(Clone)/txtTitle"));
             Assert.Equal("Got it", Confirm(game, "The Acme studio you built wants to survive"));
             Assert.Equal("To develop game", Confirm(game, "Before starting to develop games"));
@@ -360,7 +362,7 @@ namespace Game.Tests
         [InlineData(11, 2520, false)]
         public void OpeningResearchMarksACompanyWithMoreTechPointsThanItsYearAllows(int year, int points, bool cheat)
         {
-            using var game = Company(time: (year - 1) * 48);
+            using var game = Company(save => save.TutorialStep = 10, time: (year - 1) * 48);
             Player.AddSCPoint(points - 20);
             game.Click("BtnResearch");
             Assert.Equal(cheat, Player.CurrentData.isCheat);

@@ -210,6 +210,13 @@ namespace Game.Tests
             Assert.Equal(("Pawns", scores.Sum()), (history.name, history.CommentAll));
             Assert.Null(Player.CurrentDevGame?.name);
             Assert.Contains("BtnDevelop [button]", game.Show());
+
+            StartGame(game);                                   // a second game opens the Genre research
+            FinishAndRelease(game);
+            game.Click("GameReviewProty(Clone)/btnConfirm");
+            Assert.Equal(2, Singleton<HistoryManager>.Instance.historyDict.Count);
+            game.Click("HintProty(Clone)/btnConfirm#1");            // before the tutorial's step 9: the Theme tab alone
+            Assert.Equal("Bubble dragon", game.Text("PanelContent/ResearchContentProty(Clone)/txtName"));
         }
 
         [Fact]

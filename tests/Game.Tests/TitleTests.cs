@@ -43,17 +43,24 @@ namespace Game.Tests
             using var game = new GameSession();
             game.NewCompany("Acme");
             game.Wait(12);
+            Singleton<GameTimeLoop>.Instance.PushIncom(5000);     // a sale this month
+            game.Wait(1);
             var date = game.Text("txtDate");
             var money = game.Text("txtMoney");
             Assert.NotEqual("Year 1 Month 1 Week 1", date);
 
             game.Start();
+            GameSkillManager.Instance.UpdateSkillList(null);      // as in a new process
             Assert.Null(game.Text("txtDate"));
             game.Click("btnStart");
             game.Wait(0.2f);
             Assert.Equal(date, game.Text("txtDate"));
             Assert.Equal(money, game.Text("txtMoney"));
             Assert.Equal("Acme", Singleton<PlayerData>.Instance.CurrentData.companyName);
+            game.Click("BtnDevelop");                              // within the first second
+            Assert.Equal("R&D Game", game.Text("DevelopGameProty(Clone)/txtTitle"));
+            while (!game.Text("txtDate").EndsWith("Week 1")) game.Wait(0.25f);
+            Assert.Equal(Tools.FormatMoney(5000), game.Text("PanelCost/txtIncome"));
         }
 
         [Fact]
