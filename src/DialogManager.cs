@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -54,11 +53,6 @@ public class DialogManager : Singleton<DialogManager>
     [SerializeField]
     private FinaleDesu FinaleProty;
 
-    /// <summary>
-    /// 各类进度条，同一类只显示一个
-    /// </summary>
-    private readonly Dictionary<ProcessingType, DialogProcessing> processings = new Dictionary<ProcessingType, DialogProcessing>();
-
     private void Start()
     {
         name = "DialogManager";
@@ -78,7 +72,6 @@ public class DialogManager : Singleton<DialogManager>
         {
             Destroy(transform.GetChild(i).gameObject);
         }
-        processings.Clear();
     }
 
     public void ShowCreateFile()
@@ -98,14 +91,7 @@ public class DialogManager : Singleton<DialogManager>
 
     public void ShowProcessing(ProcessingType type, float current, float total)
     {
-        DialogProcessing dialog;
-        if (processings.TryGetValue(type, out dialog) && dialog)
-        {
-            Destroy(dialog.gameObject);
-        }
-        dialog = Open(ProcessingProty);
-        dialog.InitWithInfo(type, current, total);
-        processings[type] = dialog;
+        Open(ProcessingProty).InitWithInfo(type, current, total);
     }
 
     public void ShowGameFinish(GameDevelop develop)

@@ -10,7 +10,6 @@ namespace Event
     [System.Serializable]
     public class EventWithOutParam : UnityEvent
     {
-        public EventWithOutParam() { }
     }
 
     /// <summary>
@@ -19,6 +18,5 @@ namespace Event
     [System.Serializable]
     public class EventWithSingleInt : UnityEvent<int>
     {
-        public EventWithSingleInt() { }
     }
 }

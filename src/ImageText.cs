@@ -13,7 +13,6 @@ public class ImageText : Text
     /// </summary>
     public bool interacterable
     {
-        get { return isInteractable; }
         set
         {
             isInteractable = value;

@@ -64,8 +64,9 @@ public class ResearchManager : Singleton<ResearchManager> {
         isResearching = false;
         ResearchInfo = null;
         Singleton<PlayerData>.Instance.FinishCurResearch();
-        if (Singleton<TutorialManager>.Instance.isTutorialLeft)
+        if (Singleton<TutorialManager>.Instance.isTutorialLeft) {
             Singleton<TutorialManager>.Instance.StartTutorial(TutorialManager.ConditionType.AfterResearch);
+        }
     }
 
     

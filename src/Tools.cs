@@ -185,11 +185,6 @@ public static class Tools
     public static string FormatComma(int value, int group)
     {
         string digits = Math.Abs((long)value).ToString(CultureInfo.InvariantCulture);
-        if (group <= 0)
-        {
-            return value.ToString(CultureInfo.InvariantCulture);
-        }
-
         StringBuilder sb = new StringBuilder();
         for (int i = 0; i < digits.Length; i++)
         {

@@ -27,13 +27,12 @@ namespace UnityEngine
     {
         [SerializeField] AudioClip clipValue;
         [SerializeField] bool muteValue;
-        internal bool isPlaying;
 
         public AudioClip clip { get { return clipValue; } set { clipValue = value; } }
         public bool mute { get { return muteValue; } set { muteValue = value; } }
-        public void Play() { isPlaying = true; }
-        public void PlayDelayed(float delay) { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void PlayDelayed(float delay) { }
+        public void Stop() { }
     }
 
     /// <summary>
@@ -45,13 +44,11 @@ namespace UnityEngine
     {
         [SerializeField] internal List<string> triggerEvents = new List<string>();
         [SerializeField] float speedValue = 1;
-        internal string lastTrigger;
 
         public float speed { get { return speedValue; } set { speedValue = value; } }
 
         public void SetTrigger(string name)
         {
-            lastTrigger = name;
             SendEvents(name);
         }
 

@@ -29,20 +29,9 @@ public static class iTween
 
 namespace Spine
 {
-    public class TrackEntry
-    {
-        public string Name { get; internal set; }
-        public bool Loop { get; internal set; }
-    }
-
     public class AnimationState
     {
-        public TrackEntry Current { get; private set; }
-
-        public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
-        {
-            return Current = new TrackEntry { Name = animationName, Loop = loop };
-        }
+        public void SetAnimation(int trackIndex, string animationName, bool loop) { }
     }
 }
 

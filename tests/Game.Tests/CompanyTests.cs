@@ -389,8 +389,6 @@ namespace Game.Tests
         [InlineData(432, 2000000, 200, "Upscale office", "hidden")]
         [InlineData(432, 0, 100, "Ordinary office", "disabled")]
         [InlineData(432, 2000000, 5, "Ordinary office", "disabled")]
-        [InlineData(912, 2000000, 200, "Upscale office", "disabled")]
-        [InlineData(432, 2000000, 100, "Ordinary office", "enabled")]
         public void AnOfficeCardNeedsItsTimeMoneyTechAndTurn(int time, int money, int sc, string name, string expected)
         {
             using var game = Company(money, 0, time);

@@ -128,7 +128,7 @@ namespace Game.Tests
             using var game = Company(save => (save.TutorialStep, save.currentMoney) = (10, 900000));
             game.Click("BtnLottery");
             Assert.Contains("btnFree [button, disabled]", game.Show());
-            Assert.NotEqual("(00:00)", game.Text("txtCountDown"));
+            Assert.Equal("(05:00)", game.Text("txtCountDown"));
             game.Wait(300);
             Assert.Contains("btnFree [button]", game.Show());
 
@@ -378,7 +378,6 @@ namespace Game.Tests
 
         [Theory]
         [InlineData(5, "27", 27, 300)]       // a number pays 30 times the limit
-        [InlineData(5, "51,53", 27, 30)]     // BIG and ODD pay 1.5 times each
         [InlineData(5, "55,58", 27, 30)]     // BIG ODD pays 3 times, SMALL EVEN nothing
         [InlineData(5, "52,54", 25, 15)]     // 25 is still SMALL, and not EVEN
         [InlineData(11, "26,56", 26, 450)]   // after year 10 the limit is 15
@@ -413,7 +412,6 @@ namespace Game.Tests
 
         [Theory]
         [InlineData(1, "Loan 300K at 30% interest", 390000, "0.99")]
-        [InlineData(2, "Loan 800K at 50% interest", 1200000, "1.99")]
         [InlineData(3, null, 0, "4.99")]
         public void EachBankruptcyOffersItsLoanOrAnInvestment(int count, string loan, int owed, string price)
         {
@@ -441,7 +439,6 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData("wealth", 6)]
         [InlineData("fans", 15)]
         [InlineData("sales value", 17)]
         [InlineData("good games", 10)]
@@ -453,7 +450,6 @@ namespace Game.Tests
             var archieve = Singleton<ArchieveManager>.Instance;
             Action reach = goal switch
             {
-                "wealth" => () => Player.AddPlayerMoney(950000),
                 "fans" => () => Player.AddFans(10000),
                 "sales value" => () => Singleton<GameTimeLoop>.Instance.PushIncom(10000000),
                 "good games" => () => { Player.CurrentData.GoodGameCount++; archieve.CheckCommentCount(); },

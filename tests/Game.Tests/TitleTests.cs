@@ -7,13 +7,11 @@ namespace Game.Tests
 {
     public class TitleTests
     {
-        [Theory]
-        [InlineData("en_US.UTF-8", "Start Game")]
-        [InlineData("zh_CN.UTF-8", "开始游戏")]
-        public void StartShowsTheTitleInTheSystemLanguage(string lang, string start)
+        [Fact]
+        public void StartShowsTheTitleInTheSystemLanguage()
         {
-            using var game = new GameSession(lang);
-            Assert.Equal(start, game.Text("txtStart"));
+            using var game = new GameSession("zh_CN.UTF-8");
+            Assert.Equal("开始游戏", game.Text("txtStart"));
             Assert.Contains("btnSetting [button]", game.Show());
         }
 

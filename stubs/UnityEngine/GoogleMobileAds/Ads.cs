@@ -35,11 +35,6 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            if (request == null)
-            {
-                OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "no request" });
-                return;
-            }
             loaded = true;
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
