@@ -6,8 +6,6 @@ using UnityEngine.UI;
 /// </summary>
 public class ImageText : Text
 {
-    private bool isInteractable = true;
-
     /// <summary>
     /// 不可用时图标置灰
     /// </summary>
@@ -15,15 +13,9 @@ public class ImageText : Text
     {
         set
         {
-            isInteractable = value;
-            UpdateIcon();
+            Image icon = GetComponentInChildren<Image>();
+            if (icon == null || Managers.Instance == null) return;
+            icon.material = value ? Managers.Instance.NormalMaterial : Managers.Instance.GrayMaterial;
         }
-    }
-
-    void UpdateIcon()
-    {
-        Image icon = GetComponentInChildren<Image>();
-        if (icon == null || Managers.Instance == null) return;
-        icon.material = isInteractable ? Managers.Instance.NormalMaterial : Managers.Instance.GrayMaterial;
     }
 }
