@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,6 +14,7 @@ public class BettingManager : Singleton<BettingManager>
 
     public int CurrentCountDown { get; private set; }
     public List<int> BetList { get; private set; }
+    private List<int> BetStakes = new List<int>();
     public int CurBetLimit { get; private set;}
     public int CurBetPosition {
         get
@@ -138,6 +140,7 @@ public class BettingManager : Singleton<BettingManager>
     private void ResetCountDown()
     {
         BetList.Clear();
+        BetStakes.Clear();
         CurrentCountDown = ConstantData.IS_DEBUG_MODE ? 60 : ConstantData.BET_WAIT_TIME;
         OnBetUpdate.Invoke();
     }
@@ -211,6 +214,7 @@ public class BettingManager : Singleton<BettingManager>
         if (isBetable)
         {
             BetList.Add(areaID);
+            BetStakes.Add(CurBetLimit);
             Singleton<PlayerData>.Instance.MinusSCPoint(CurBetLimit);
             OnBetUpdate.Invoke();
             return true;
@@ -244,14 +248,16 @@ public class BettingManager : Singleton<BettingManager>
     {
         int totalOdds = 0;
         bool isAtariNor = false;
+        int index = 0;
 
         foreach (var id in BetList)
         {
+            int stake = BetStakes[index++];
             if(id <= 50)
             {
                 if(result == id)
                 {
-                    totalOdds += CurBetLimit * GetOdds();
+                    totalOdds += stake * GetOdds();
                     isAtariNor = true;
                 }
             }
@@ -259,7 +265,7 @@ public class BettingManager : Singleton<BettingManager>
             {
                 if (BetDict[id].isAtari(result))
                 {
-                    totalOdds += (int)(CurBetLimit*BetDict[id].odds);
+                    totalOdds += (int)(stake*BetDict[id].odds);
                     
                 }
             }
@@ -282,7 +288,7 @@ public class BettingManager : Singleton<BettingManager>
         }
         else
         {
-            LastWin = -(BetList.Count * CurBetLimit);
+            LastWin = -BetStakes.Sum();
         }
     }
 

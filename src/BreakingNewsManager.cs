@@ -207,7 +207,7 @@ public class BreakingNewsManager
             {
                 id = 19,
                 platformID = 8,
-                factor = -0.1f,
+                factor = 0.3f,
                 hint = "据可靠消息，SuperGame公司将推送Valva补丁,更新后将会极大地提升游戏主机的安全性和性能。",
                 hintEn = "According to reliable sources, SuperGame will push the Valva patch which will greatly improve the security and performance of the game console."
             }

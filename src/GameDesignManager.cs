@@ -69,7 +69,7 @@ public class GameDesignManager
                 name = "关卡设计",
                 nameEN = "Level design",
                 costMoney = 80000,
-                costSC = 20,
+                costSC = 80,
                 costTime = 1,
                 plusTime = 5,
                 additionFactor = 5,

@@ -93,6 +93,15 @@ public class GameHistory:GameDevelop
         set
         {
             string[] arr = value.Split('=');
+            // A name that holds '=' is split too: the last comment, the last part with '|', shows into how many parts.
+            int nameParts = Array.FindLastIndex(arr, s => s.Contains("|")) - 22 - ConstantData.GAME_REVIEW_COUNT;
+            if (nameParts > 1)
+            {
+                var parts = new List<string>(arr);
+                parts[1] = string.Join("=", arr, 1, nameParts);
+                parts.RemoveRange(2, nameParts - 1);
+                arr = parts.ToArray();
+            }
             id = int.Parse(arr[0]);
             name = arr[1];
             scopeID = int.Parse(arr[2]);

@@ -101,7 +101,7 @@ public class GameReleaseManager : Singleton<GameReleaseManager>
             SalesPerWeek.Add((int)(item * salesAmount));
         }
 
-        develop.salesRecord = SalesPerWeek;
+        develop.salesRecord = new List<int>(SalesPerWeek);
         develop.salesCount = salesAmount;
 
         develop.gamePrice = GetGamePriceWithComment(develop.CommentAll);

@@ -7,6 +7,7 @@ public class GraphicsProty : MonoBehaviour
     RectTransform mRect;
     bool isStart;
     float finalHeight;
+    float fullHeight;
 
     /// <summary>
     /// 销售金额
@@ -24,7 +25,8 @@ public class GraphicsProty : MonoBehaviour
         mAmount = amount;
 
         float ratio = amount * 1f / baseAmount;
-        finalHeight = ratio * mRect.rect.height;
+        fullHeight = mRect.rect.height;
+        finalHeight = ratio * fullHeight;
 
         mRect.sizeDelta = new Vector2(mRect.rect.width, finalHeight);
     }
@@ -33,7 +35,7 @@ public class GraphicsProty : MonoBehaviour
     {
         float ratio = mAmount * 1F / baseAmount;
         mRect = GetComponent<RectTransform>();
-        finalHeight = ratio * mRect.rect.height;
+        finalHeight = ratio * fullHeight;
         mRect.sizeDelta = new Vector2(mRect.rect.width, finalHeight);
     }
 }

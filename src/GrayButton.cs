@@ -13,8 +13,9 @@ using Doozy.Runtime.Signals;
 public class GrayButton : Button
 {
     Image BtnImage;
-    void Awake()
+    protected override void Awake()
     {
+        base.Awake();
         BtnImage = GetComponent<Image>();
     }
 

@@ -175,5 +175,7 @@ public class PanelGraphics : MonoBehaviour
         }
         ItemList.Clear();
         CurBase = BaseList[0];
+        SaleMoney = 0;
+        SaleCount = 0;
     }
 }

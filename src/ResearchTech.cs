@@ -67,7 +67,7 @@ public class ResearchTech : MonoBehaviour
 
             newSelect.transform.position = SideSelectProty.transform.position + new Vector3(0, -distanceMax * linkCount);
 
-            if (defaultType == curTypes[i])
+            if (defaultType == curTypes[i] || CurrentSelectSide == null)
             {
                 CurrentSelectSide = newSelect;
             }

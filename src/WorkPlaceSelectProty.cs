@@ -44,6 +44,7 @@ public class WorkPlaceSelectProty : MonoBehaviour
         txtStuffMax.text = string.Format(keyStuff, info.maxStuff);
 
 
+        btnAccept.onClick.RemoveAllListeners();
         btnAccept.onClick.AddListener(()=>Singleton<PanelWorkPlace>.Instance.OnClickPurchase(info));
 
         int curWordPlace = Singleton<PlayerData>.Instance.CurrentData.workPlaceID;

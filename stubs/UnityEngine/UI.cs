@@ -53,6 +53,8 @@ namespace UnityEngine.UI
             }
         }
 
+        protected virtual void Awake() { }
+
         protected virtual void DoStateTransition(SelectionState state, bool instant) { }
     }
 

@@ -351,6 +351,7 @@ namespace Game.Tests
             Press(game, "Scale");
             Assert.True(ButtonShowing("Medium online").interactable);
             Assert.False(ButtonShowing("Large online").interactable);
+            Assert.All(GameDesignManager.Instance.designDict.Values, d => Assert.Equal(d.costMoney / 1000, d.costSC));   // as the tech fields rise
         }
 
         // J18

@@ -256,6 +256,7 @@ namespace Game.Tests
             var trend = BreakingNewsManager.Instance.newsDict[Player.CurrentTrendID];
             Assert.Contains(trend.Hint, Texts(game, "NewsProty(Clone)/txtContent"));
             Assert.Equal(trend.factor, Singleton<IndustryTrendManager>.Instance.GetCurrentFactor(Math.Max(trend.platformID, 1)));
+            Assert.All(BreakingNewsManager.Instance.newsDict.Values.Where(n => n.hintEn.Contains("greatly improve")), n => Assert.Equal(0.3f, n.factor));
             while (game.Text("NewsProty(Clone)/txtContent") != null) game.Click("NewsProty(Clone)/BtnConfirm#1");
 
             for (int year = 22; Player.CurrentPopular == 0 && year < 40; year++)
@@ -381,9 +382,10 @@ namespace Game.Tests
         [InlineData(5, "55,58", 27, 30)]     // BIG ODD pays 3 times, SMALL EVEN nothing
         [InlineData(5, "52,54", 25, 15)]     // 25 is still SMALL, and not EVEN
         [InlineData(11, "26,56", 26, 450)]   // after year 10 the limit is 15
+        [InlineData(10, "26", 26, 300)]      // year 11 begins in the round: the limit charged still counts
         public void ARoundPaysEachBetByItsOdds(int year, string areas, int result, int won)
         {
-            using var game = Company(time: (year - 1) * 48);
+            using var game = Company(time: year * 48 - 1);                  // the year's last week
             var bets = Singleton<BettingManager>.Instance;
             // The draw is forced through the manager's own debug field, as its Inspector would set it.
             typeof(BettingManager).GetField("DebugAmount", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(bets, result);

@@ -35,9 +35,10 @@ namespace Game.Tests
         }
 
         /// <summary>Chess (1) as a puzzle game (3) for the PC with the second engine, started.</summary>
-        static void StartGame(GameSession game)
+        static void StartGame(GameSession game, string name = null)
         {
             Design(game, 1, 3);
+            if (name != null) game.Type("InputName", name);
             game.Click("btnNext");
             game.Click("btnEngine");
             game.Click("DevSubSelect(Clone)#2");
@@ -208,6 +209,7 @@ namespace Game.Tests
             Assert.DoesNotContain("GameReviewProty", game.Show());
             var history = Singleton<HistoryManager>.Instance.historyDict.Values.Single();
             Assert.Equal(("Pawns", scores.Sum()), (history.name, history.CommentAll));
+            var sales = history.salesRecord.ToList();
             Assert.Null(Player.CurrentDevGame?.name);
             Assert.Contains("BtnDevelop [button]", game.Show());
 
@@ -215,6 +217,7 @@ namespace Game.Tests
             FinishAndRelease(game);
             game.Click("GameReviewProty(Clone)/btnConfirm");
             Assert.Equal(2, Singleton<HistoryManager>.Instance.historyDict.Count);
+            Assert.Equal(sales, history.salesRecord);                   // the first game's weeks stay its own
             game.Click("HintProty(Clone)/btnConfirm#1");            // before the tutorial's step 9: the Theme tab alone
             Assert.Equal("Bubble dragon", game.Text("PanelContent/ResearchContentProty(Clone)/txtName"));
         }
@@ -223,7 +226,7 @@ namespace Game.Tests
         public void SalesPayEachWeekAreDrawnAddFansAndEndWhileTheHistoryIsSaved()
         {
             using var game = NewGame();
-            StartGame(game);
+            StartGame(game, "Rook=Pawn");
             FinishAndRelease(game);
             var money = Player.CurrentData.currentMoney;
             var month = new List<MonthFinancial>();
