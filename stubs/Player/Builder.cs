@@ -1,6 +1,6 @@
 // Part of the stand-in for the Unity player: builds the objects of a scene or a prefab the way a scene file would
 // have set them. A field the scene table names gets what the table says; any other public or [SerializeField]
-// field still null is filled the way the project names its fields (see ../../../shared/engine.md).
+// field still null is filled the way the project names its fields (see Auto).
 using System;
 using System.Collections;
 using System.Collections.Generic;

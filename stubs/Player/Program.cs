@@ -1,4 +1,4 @@
-// Stand-in for the Unity player's executable: one command a line from standard input (engine.md lists them).
+// Stand-in for the Unity player's executable: one command a line from standard input (README.md lists them).
 using System;
 
 namespace Player

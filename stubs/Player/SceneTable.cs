@@ -15,7 +15,7 @@ namespace Player
         static Spec Off(Spec spec) { spec.Active = false; return spec; }
         static Spec Disabled(Spec spec) { spec.Interactable = false; return spec; }
         static Spec Set(Spec spec, string field, Spec value) { spec.Set[field] = value; return spec; }
-        static Spec Sprites(int count) => new Spec { Count = count, Element = new Spec { Asset = true } };
+        static Spec Placeholders(int count) => new Spec { Count = count, Element = new Spec { Asset = true } };
         static Spec Many(int count, Spec element) => new Spec { Count = count, Element = element };
         static Spec List(params Spec[] items) => new Spec { Items = items };
         static Spec Value(object value) => new Spec { Value = value };
@@ -60,24 +60,24 @@ namespace Player
                 Prefab("TrainningManager"), Prefab("TutorialManager"), Prefab("HackCheck"), Prefab("RankManager"),
                 Prefab("Timeline"), Prefab("IndustryTrendManager"), Prefab("SponsoredManager")),
 
-            // Sprite arrays in the number the code indexes.
-            ["BGMManager.audioClips"] = Sprites(1),
-            ["ShopManager.ItemSprite"] = Sprites(7),
-            ["LotteryManager.Icons"] = Sprites(8),
-            ["GameDevelopManager.PlatformIcons"] = Sprites(8),
-            ["MarketManager.items"] = Sprites(6),
-            ["WorkPlaceManager.items"] = Sprites(6),
-            ["ArchieveManager.Icons"] = Sprites(7),
-            ["ArchieveManager.Models"] = Sprites(7),
-            ["PanelArchieve.IconSprites"] = Sprites(7),
-            ["RankManager.Sprites"] = Sprites(10),
+            // Placeholder arrays (sprites, clips) in the number the code indexes.
+            ["BGMManager.audioClips"] = Placeholders(1),
+            ["ShopManager.ItemSprite"] = Placeholders(7),
+            ["LotteryManager.Icons"] = Placeholders(8),
+            ["GameDevelopManager.PlatformIcons"] = Placeholders(8),
+            ["MarketManager.items"] = Placeholders(6),
+            ["WorkPlaceManager.items"] = Placeholders(6),
+            ["ArchieveManager.Icons"] = Placeholders(7),
+            ["ArchieveManager.Models"] = Placeholders(7),
+            ["PanelArchieve.IconSprites"] = Placeholders(7),
+            ["RankManager.Sprites"] = Placeholders(10),
             ["RankManager.TopThree"] = Many(3, Value(UnityEngine.Color.white)),
-            ["StuffManager.HeadIcons"] = Sprites(9),
-            ["StuffManager.FireIcons"] = Sprites(9),
-            ["DialogFireConfirm.EmployeeHead"] = Sprites(9),
-            ["PanelSales.BackImages"] = Sprites(2),
+            ["StuffManager.HeadIcons"] = Placeholders(9),
+            ["StuffManager.FireIcons"] = Placeholders(9),
+            ["DialogFireConfirm.EmployeeHead"] = Placeholders(9),
+            ["PanelSales.BackImages"] = Placeholders(2),
             ["PanelGraphics.LineColors"] = Many(4, Value(UnityEngine.Color.white)),
-            ["GameReviews.Icons"] = Sprites(5),
+            ["GameReviews.Icons"] = Placeholders(ConstantData.GAME_REVIEW_COUNT),
             ["GameReviews.Names"] = Value(new[] { "Pixel Weekly", "Play Review", "Game Daily", "Joypad", "Next Level" }),
             ["SubLessonProty.ColorsPattern"] = Value(new[] { "1e7635", "c1570a", "95349e" }),
 
@@ -89,7 +89,7 @@ namespace Player
             ["DialogBankruptNew.txtPrice"] = In("btnInvest/txtPrice"),
             ["DialogBankruptNew.txtMark"] = In("btnInvest/txtMark"),
             ["DialogBankruptNew.txtGiveUp"] = In("btnGiveUp/txtGiveUp"),
-            ["PanelFinacial.FinacialOutcome"] = Set(Obj("FinancialProty"), "finacialType", Value(1)),
+            ["PanelFinacial.FinacialOutcome"] = Set(Obj("FinancialProty"), "finacialType", Value(FinancialProty.FinacialType.Outcome)),
             ["GameReviews.btnConfirm"] = Obj("GrayButton"),
             ["GameReviews.txtScore"] = Obj("Text", "imgStar"),
             ["DialogFinishMaking.Animation"] = Obj(string.Empty, "imgGame", "name/desc:Text", "name/txtPlat:Text",
@@ -117,7 +117,7 @@ namespace Player
             // Develop a game.
             ["DevelopGame.BtnClose"] = In("btnClose"),  // DialogBase's close button
             ["DevelopGame.PanelFeature"] = Off(Obj("PanelFeature")),
-            ["PanelDetail.SubThemeProty"] = Set(Prefab("GenreSelect"), "SkillType", Value(8)),
+            ["PanelDetail.SubThemeProty"] = Set(Prefab("GenreSelect"), "SkillType", Value(GameSKillType.Theme)),
             ["PanelDetail.SubGenreProty"] = Prefab("GenreSelect"),
             ["PanelDetail.SubPlatProty"] = Prefab("PlatformSelect"),
             ["GenreSelect.SelectProty"] = Prefab("Button", "imgLock:Image"),

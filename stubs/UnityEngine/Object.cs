@@ -153,7 +153,7 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() where T : class => gameObjectRef.GetComponentInChildren<T>();
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentRef;
         internal readonly List<Transform> children = new List<Transform>();
@@ -183,7 +183,6 @@ namespace UnityEngine
 
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         /// <summary>A child by name, or by a path of names separated by '/'.</summary>
         public Transform Find(string n)

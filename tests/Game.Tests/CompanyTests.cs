@@ -1,6 +1,6 @@
-// The company's jobs: hire, inspect and fire staff, the yearly raise, training, research and moving office
-// (jobs.md J13-J18), then the rules they rest on: draw prices, seat limits, lesson levels, research order and
-// what an office card asks for.
+// The company's jobs: hire, inspect and fire staff, the yearly raise, training, research and moving office,
+// then the rules they rest on: draw prices, seat limits, lesson levels, research order and what an office card
+// asks for.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -89,7 +89,7 @@ namespace Game.Tests
 
         static void Press(GameSession game, string text) => Press(game, ButtonShowing(text));
 
-        // J13
+        // Hire
         [Fact]
         public void HireDrawsACandidateForTheHeadHunterPriceAndSeatsThemInTheOffice()
         {
@@ -115,7 +115,7 @@ namespace Game.Tests
             Assert.Contains(Seat0, game.Show());
         }
 
-        // J13: the price rises with each paid draw and needs the money; the free draw is an ad.
+        // Hire: the price rises with each paid draw and needs the money; the free draw is an ad.
         [Fact]
         public void HeadHunterPriceRisesAndNeedsTheMoneyWhileFreeDrawsAreWatchedAds()
         {
@@ -137,7 +137,7 @@ namespace Game.Tests
             Assert.Contains("BtnFreeDraw [button, disabled]", game.Show());
         }
 
-        // J13: the garage has no seat; an office has as many seats as its card says, and a freed seat is taken again.
+        // Hire: the garage has no seat; an office has as many seats as its card says, and a freed seat is taken again.
         [Fact]
         public void HiringStopsAtTheOfficeSeats()
         {
@@ -172,7 +172,7 @@ namespace Game.Tests
             Assert.Contains(Seat0, game.Show());
         }
 
-        // J14
+        // Inspect and fire
         [Fact]
         public void ClickOnAnEmployeeShowsTheCardAndFiringEmptiesTheSeat()
         {
@@ -195,7 +195,7 @@ namespace Game.Tests
             Assert.DoesNotContain("Employ(Clone)", game.Show());
         }
 
-        // J15
+        // The yearly raise
         [Fact]
         public void JanuaryListsTheStaffAndRaisesTheirSalaries()
         {
@@ -214,7 +214,7 @@ namespace Game.Tests
             Assert.Null(game.Text("RaiseProty(Clone)/txtTitle"));
         }
 
-        // J16
+        // Training
         [Fact]
         public void ALessonTakesMoneyAndTechRunsAndRaisesTheAbilityWhileTheCourseGoesToBilling()
         {
@@ -243,14 +243,13 @@ namespace Game.Tests
             Assert.Equal("1|0|0", Save.stuffList[0].Lesson);
 
             game.Click("PanelBottom/BtnTrain");
-            var log = game.Click("TrainningProty(Clone)/BtnPurchase");
-            Assert.Contains("AndroidPurchase(", log);
+            Assert.Contains("AndroidPurchase(", game.Click("TrainningProty(Clone)/BtnPurchase"));
             game.Wait(2);
             Assert.False(Save.isUnlockTrainning);
             Assert.Equal(code + 2, Save.stuffList[0].codeAbility);
         }
 
-        // J16: only the next level of each course can be taken, for the one employee chosen on the staff card.
+        // Training: only the next level of each course can be taken, for the one employee chosen on the staff card.
         [Fact]
         public void LessonsGoLevelByLevelAndNeedTheMoney()
         {
@@ -280,7 +279,7 @@ namespace Game.Tests
             Assert.Equal(4, Singleton<PlayerData>.Instance.CurTrainningInfo.trainID);
         }
 
-        // J17 through the tutorial's research step, whose end now opens the tutorial's step 9 (J30).
+        // Research through the tutorial's research step, whose end opens the tutorial's step 9.
         [Fact]
         public void ResearchTakesMoneyAndTechAndUnlocksTheThemeForDevelopment()
         {
@@ -289,8 +288,7 @@ namespace Game.Tests
             ContinueAtTutorialStep(game, 7);
             game.Click("BtnResearch");
             game.Wait(1);
-            var show = game.Show();
-            Assert.DoesNotContain("ResearchProty(Clone)/btnClose", show);
+            Assert.DoesNotContain("ResearchProty(Clone)/btnClose", game.Show());
             Assert.Equal("Bubble dragon", game.Text("PanelContent/ResearchContentProty(Clone)/txtName"));
 
             game.Click("PanelTutorial/ResearchContentProty(Clone)(Clone)");
@@ -318,7 +316,7 @@ namespace Game.Tests
             Assert.True(ButtonShowing("Bubble dragon").interactable);
         }
 
-        // J17: themes in any order, scales (like the tech fields) one level after another; locked tabs stay hidden.
+        // Research: themes in any order, scales (like the tech fields) one level after another; locked tabs stay hidden.
         [Fact]
         public void ThemesResearchInAnyOrderScalesInTurn()
         {
@@ -354,7 +352,7 @@ namespace Game.Tests
             Assert.All(GameDesignManager.Instance.designDict.Values, d => Assert.Equal(d.costMoney / 1000, d.costSC));   // as the tech fields rise
         }
 
-        // J18
+        // Moving office
         [Fact]
         public void MovingPaysForTheNextOfficeSeatsTheStaffThereAndChargesItsRentWhileTheSeaViewGoesToBilling()
         {
@@ -377,15 +375,14 @@ namespace Game.Tests
             Assert.Contains("PanelBackgroud/Scenarios2/Seats0/AniPos/Employ(Clone) [button]", game.Show());
             Assert.False(Singleton<PanelBackgroud>.Instance.transform.Find("Scenarios1").gameObject.activeSelf);
 
-            var log = game.Click("BtnPurchase");
-            Assert.Contains("AndroidPurchase(", log);
+            Assert.Contains("AndroidPurchase(", game.Click("BtnPurchase"));
             game.Click("WorkPlaceProty(Clone)/btnClose");
             game.Wait(10);
             Assert.Equal(3, Save.workPlaceID);
             Assert.Equal("108K", game.Text("PanelCost/txtCost"));
         }
 
-        // J18: the next office only, once its year has come and money and tech points are enough.
+        // Moving office: the next office only, once its year has come and money and tech points are enough.
         [Theory]
         [InlineData(432, 2000000, 200, "Upscale office", "hidden")]
         [InlineData(432, 0, 100, "Ordinary office", "disabled")]

@@ -64,7 +64,7 @@ namespace Game.Tests
         static string[] Texts(GameSession game, string path) =>
             game.Show().Split('\n').Where(l => l.Contains("/" + path + ": ")).Select(l => l.Substring(l.IndexOf(": ") + 2).TrimEnd('\r')).ToArray();
 
-        // J19
+        // Shop
         [Fact]
         public void ShopListsThePacksAndAPurchaseWaitsForBilling()
         {
@@ -84,7 +84,7 @@ namespace Game.Tests
             Assert.Equal("520", game.Text("PanelBottom/txtSC"));
         }
 
-        // J20
+        // Bets
         [Fact]
         public void BetTakesTheLimitAndTheRoundPaysAndTellsIt()
         {
@@ -107,7 +107,7 @@ namespace Game.Tests
             Assert.Equal("0", game.Text("PanelBottom/txtSC"));
             game.Click("BetProty(Clone)/btnClose");
 
-            game.Wait(300);
+            game.Wait(ConstantData.BET_WAIT_TIME);
             int result = Singleton<BettingManager>.Instance.GetHistory().Last();
             int won = (result >= 26 ? 15 : 0) + (result % 2 == 1 ? 15 : 0);
             Assert.Equal(won.ToString(), game.Text("PanelBottom/txtSC"));
@@ -121,7 +121,7 @@ namespace Game.Tests
             Assert.DoesNotContain("btnUnlock", game.Show());
         }
 
-        // J21
+        // Lottery
         [Fact]
         public void LotterySpinsFreeAfterTheCountdownOrByVideoAndSavesThePrize()
         {
@@ -129,7 +129,7 @@ namespace Game.Tests
             game.Click("BtnLottery");
             Assert.Contains("btnFree [button, disabled]", game.Show());
             Assert.Equal("(05:00)", game.Text("txtCountDown"));
-            game.Wait(300);
+            game.Wait(ConstantData.LOTTERY_COUNTDOWN);
             Assert.Contains("btnFree [button]", game.Show());
 
             foreach (var spin in new[] { "btnFree", "btnVideo" })
@@ -150,7 +150,7 @@ namespace Game.Tests
             Assert.StartsWith("2|4|", Player.CurrentData.lotteryRelate);
         }
 
-        // J22
+        // Bankruptcy and loans
         [Fact]
         public void BankruptcyOffersALoanThatIsRepaidAndGivingUpStartsOver()
         {
@@ -177,7 +177,7 @@ namespace Game.Tests
             Assert.StartsWith("Year 1 Month 1", game.Text("txtDate"));
         }
 
-        // J23
+        // Achievements
         [Fact]
         public void AchievementUnlocksOnceWithItsRewardsAndTheListShowsProgress()
         {
@@ -199,7 +199,7 @@ namespace Game.Tests
             Assert.Equal(new[] { "0/10M", "0/100M", "0/1B", "0/5B" }, Texts(game, "txtProgress"));
         }
 
-        // J25
+        // Rankings
         [Fact]
         public void StarStudiosOpenWithAHintAndRankThePlayerByFame()
         {
@@ -217,7 +217,7 @@ namespace Game.Tests
             Assert.Equal("6", game.Text("descUnFamedEN"));
         }
 
-        // J26
+        // Finale
         [Fact]
         public void FinaleFollowsTheLastAchievement()
         {
@@ -244,7 +244,7 @@ namespace Game.Tests
             Assert.NotEqual("Year 1 Month 1 Week 1", game.Text("txtDate"));
         }
 
-        // J27, J28
+        // News: trends and popular genres
         [Fact]
         public void NewsTellsOfTrendsAndPopularGenresAndTheNewsButtonReplaysTheLast()
         {
@@ -273,7 +273,7 @@ namespace Game.Tests
             Assert.EndsWith(popular, game.Text("NewsProty(Clone)/txtContent"));
         }
 
-        // J29
+        // Unlock badge and hints
         [Fact]
         public void TheBadgeCountsDownToTheBetsAndTheOfficeHintOpensTheOffices()
         {
@@ -295,7 +295,7 @@ namespace Game.Tests
             Assert.Equal("Office", game.Text("PanelBottom/BtnPlace/txtName"));
         }
 
-        // J30
+        // Tutorial
         [Fact]
         public void TutorialTakesANewCompanyThroughItsTenStepsToTheLottery()
         {
@@ -339,7 +339,7 @@ namespace Game.Tests
             Assert.Equal("Lottery", game.Text("PanelBottom/BtnLottery/txtName"));
         }
 
-        // J31
+        // Daily reset
         [Fact]
         public void ANewDayRefillsTheDailyCounters()
         {
@@ -356,7 +356,7 @@ namespace Game.Tests
             Assert.Equal((3, 0, 1), (Player.LeftFreeDrawStuffTime, Player.HeadHunterTime, Singleton<BettingManager>.Instance.CurBetPosition));
         }
 
-        // J33
+        // Cheat check
         [Theory]
         [InlineData(1, 2500, false)]
         [InlineData(1, 2520, true)]
@@ -364,7 +364,7 @@ namespace Game.Tests
         public void OpeningResearchMarksACompanyWithMoreTechPointsThanItsYearAllows(int year, int points, bool cheat)
         {
             using var game = Company(save => save.TutorialStep = 10, time: (year - 1) * 48);
-            Player.AddSCPoint(points - 20);
+            Player.AddSCPoint(points - ConstantData.DEFAULT_SC);
             game.Click("BtnResearch");
             Assert.Equal(cheat, Player.CurrentData.isCheat);
             Assert.Contains(cheat ? "PanelOther/btnConfirm [button, disabled]" : "PanelOther/btnConfirm [button]", game.Show());
@@ -394,9 +394,9 @@ namespace Game.Tests
             for (int i = 1; i < ids.Length; i++) bets.TryUnlockPosition();
             foreach (var id in ids) Assert.True(bets.Bet(id));
             Assert.False(bets.Bet(1));
-            int spent = ids.Length * bets.CurBetLimit, left = 120 - spent;
+            int spent = ids.Length * bets.CurBetLimit, left = ConstantData.DEFAULT_SC + 100 - spent;
             Assert.Equal(left, Player.CurrentData.currentSC);
-            game.Wait(300);
+            game.Wait(ConstantData.BET_WAIT_TIME);
             Assert.Equal((left + won, won > 0 ? won : -spent), (Player.CurrentData.currentSC, bets.LastWin));
             Assert.Equal(result, bets.GetHistory().Last());
         }
@@ -463,7 +463,7 @@ namespace Game.Tests
             var unlocked = Player.CurrentData.unlockArchieve.ToList();
             Assert.Contains(id, unlocked);
             Assert.Equal(unlocked.Count, archieve.Config.ArchieveDict.Count);
-            var rewards = (unlocked.Sum(i => archieve.archieveDict[i].fame), 20 + unlocked.Sum(i => archieve.archieveDict[i].rewardSC));
+            var rewards = (unlocked.Sum(i => archieve.archieveDict[i].fame), ConstantData.DEFAULT_SC + unlocked.Sum(i => archieve.archieveDict[i].rewardSC));
             Assert.Equal(rewards, (Player.CurrentData.fame, Player.CurrentData.currentSC));
             reach();
             game.Wait(1.1f);

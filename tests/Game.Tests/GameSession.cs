@@ -15,7 +15,6 @@ namespace Game.Tests
         readonly string lang;
         readonly bool ownsFolder;
         public UnityPlayer Player { get; private set; }
-        public string Log { get; private set; } = string.Empty;
 
         public GameSession(string lang = "en_US.UTF-8", string dataPath = null)
         {
@@ -33,12 +32,7 @@ namespace Game.Tests
             Run("wait 2.5");
         }
 
-        public string Run(string command)
-        {
-            var output = Player.Run(command);
-            Log += output;
-            return output;
-        }
+        public string Run(string command) => Player.Run(command);
 
         public string Show() => Run("show");
         public string Click(string path) => Run("click " + path);

@@ -199,12 +199,12 @@ namespace Game.Tests
             var screen = game.Show().Split('\n');
             var scores = screen.Where(l => l.Contains("CommentProty(Clone)/txtScore: Score:"))
                 .Select(l => int.Parse(l.Substring(l.LastIndexOf(':') + 1))).ToList();
-            Assert.Equal(5, scores.Count);
-            Assert.Equal(5, screen.Count(l => l.Contains("CommentProty(Clone)/txtContent: ")));
+            Assert.Equal(ConstantData.GAME_REVIEW_COUNT, scores.Count);
+            Assert.Equal(ConstantData.GAME_REVIEW_COUNT, screen.Count(l => l.Contains("CommentProty(Clone)/txtContent: ")));
             Assert.Equal(scores.Sum().ToString(), game.Text("GameReviewProty(Clone)/txtScore"));
             var sc = int.Parse(game.Text("GameReviewProty(Clone)/txtSCPoint"));
             Assert.True(sc > 0);
-            Assert.Equal((20 + sc).ToString(), game.Text("txtSC"));
+            Assert.Equal((ConstantData.DEFAULT_SC + sc).ToString(), game.Text("txtSC"));
             game.Click("GameReviewProty(Clone)/btnConfirm");
             Assert.DoesNotContain("GameReviewProty", game.Show());
             var history = Singleton<HistoryManager>.Instance.historyDict.Values.Single();
@@ -249,7 +249,7 @@ namespace Game.Tests
             Assert.Contains(history.name + " games have been withdrawn", game.Text("NewsProty(Clone)/txtContent"));
             Assert.Empty(Player.CurSallingGame);
             Assert.Equal(weekly.Sum(), Player.CurrentData.CumulativeIncom);
-            Assert.Equal(money + weekly.Sum() - 3000 * month.Count, Player.CurrentData.currentMoney);
+            Assert.Equal(money + weekly.Sum() - ConstantData.BASE_OUTCOME * month.Count, Player.CurrentData.currentMoney);
             Assert.Equal(weekly.Sum(), month.Sum(m => m.profit) + Player.CurMonthIncome);
             Assert.Contains(month, m => m.profit > 0);
             Assert.Equal(Tools.FormatMoney(month.Last().profit), game.Text("PanelCost/txtIncome"));
@@ -283,8 +283,7 @@ namespace Game.Tests
             Assert.Equal(money - 100000, Player.CurrentData.currentMoney);
             game.Click("BtnPromotion");
             Assert.Contains("Advertised", game.Show());
-            var log = game.Click("btnPurchase");
-            Assert.Contains("no Java VM", log);
+            Assert.Contains("no Java VM", game.Click("btnPurchase"));
             Assert.Equal(money - 100000, Player.CurrentData.currentMoney);
             Assert.Equal(0, Singleton<MarketManager>.Instance.MarketConfig.purchaseLeftTime);
 
@@ -302,12 +301,12 @@ namespace Game.Tests
             foreach (var pay in new[] { 10000, 8000 }) Player.HireStuff(new Stuff(new StuffLevel { paymentMoney = pay }));
             Player.CurrentData.stuffList[0].RaiseSalary();
             Player.CurrentData.stuffList[0].RaiseSalary();
-            int loss = 3000 + 100000 + 12000 + 8000;
+            int loss = ConstantData.BASE_OUTCOME + 100000 + 12000 + 8000;
             game.Wait(6);
             Assert.Equal("Year 1 Month 2 Week 1", game.Text("txtDate"));
             Assert.Equal(Tools.FormatMoney(loss), game.Text("PanelCost/txtCost"));
             Assert.Equal("0", game.Text("PanelCost/txtIncome"));
-            Assert.Equal(50000 - loss, Player.CurrentData.currentMoney);
+            Assert.Equal(ConstantData.DEFAULT_MONEY - loss, Player.CurrentData.currentMoney);
             Assert.All(Player.CurrentData.stuffList, s => Assert.Equal(1, s.workMonth));
         }
 
@@ -330,7 +329,7 @@ namespace Game.Tests
 
             var review = GameReviewsManager.Instance.GetVeryGameComment(develop);
             Assert.InRange(review.OriginPoint, 46, 50);
-            int total = (int)((float)review.OriginPoint * 0.6f + develop.AddFactor * 1.351f * 0.2f);
+            int total = (int)(review.OriginPoint * 0.6f + develop.AddFactor * 1.351f * 0.2f);
             Assert.Equal((int)(System.Math.Max(total, ConstantData.MIN_REVIEW_POINT) * factor), review.CommentAll);
             Assert.Equal(ConstantData.GAME_REVIEW_COUNT, review.Comments.Count);
             Assert.All(review.Comments, c => Assert.InRange(c.rank, 0, 10));
