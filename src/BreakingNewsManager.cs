@@ -228,21 +228,21 @@ public class BreakingNewsManager
     {
         // Collects the ids that may be drawn this time; it is rebuilt on every call, so newly
         // unlocked platforms count at once.
-        List<int> ht = new List<int>();
+        List<int> ids = new List<int>();
         foreach(var item in newsDict)
         {
             // Platform 0 events skip the unlock check, so ids 1 to 3 always qualify, the list is
             // never empty and the index below is always valid.
             if(item.Value.platformID == 0 || Singleton<GamePlatformManager>.Instance.IsPlatformUnlock(item.Value.platformID))
             {
-                ht.Add(item.Value.id);
+                ids.Add(item.Value.id);
             }
         }
         // Unity's integer Random.Range leaves out the upper bound, so the index runs from 0 to
         // Count-1; with only platforms 1 and 2 unlocked, ids 1 to 7 qualify and each has a one in
         // seven chance.
-        int randomNum = Random.Range(0, ht.Count);
-        return ht[randomNum];
+        int randomNum = Random.Range(0, ids.Count);
+        return ids[randomNum];
     }
 
     public BreakingNews GetBreakingNewsInfo(int id)

@@ -27,12 +27,12 @@ public class BtnTest : MonoBehaviour
         List<int> numList = new List<int>();
         if (score == 48 || score == 49)
         {
-            int single = score / 5;
-            for (int i = 0; i < 5; i++)
+            int single = score / ConstantData.GAME_REVIEW_COUNT;
+            for (int i = 0; i < ConstantData.GAME_REVIEW_COUNT; i++)
             {
                 numList.Add(single);
             }
-            int count = score - single * 5;
+            int count = score - single * ConstantData.GAME_REVIEW_COUNT;
             for (int i = 0; i < count; i++)
             {
                 numList[i] = numList[i] + 1;

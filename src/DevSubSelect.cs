@@ -26,8 +26,8 @@ public class DevSubSelect : MonoBehaviour
                 }
                 else
                 {
-                    string format = Tools.Colored(ColorType.Money, Tools.FormatMoney(info.useMoney, 0, false));
-                    content += string.Format("({0})", format);
+                    string moneyVal = Tools.Colored(ColorType.Money, Tools.FormatMoney(info.useMoney, 0, false));
+                    content += string.Format("({0})", moneyVal);
                 }
             }
 

@@ -361,13 +361,13 @@ public void OnClickConfirm() {
 
 private void CheckCost() {
 	int costAll = 0;
-	int cost3 = GameStoryManager.Instance.GetDevelopCost(develop.storyID);
+	int storyCost = GameStoryManager.Instance.GetDevelopCost(develop.storyID);
 
-	int feature1 = GameEngineManager.Instance.GetDevelopCost(develop.engineID);
-	int feature2 = GameDesignManager.Instance.GetDevelopCost(develop.designID);
-	int feature3 = GameGraphicsManager.Instance.GetDevelopCost(develop.graphicsID);
-	int feature4 = GameSoundManager.Instance.GetDevelopCost(develop.soundID);
-	int feature5 = GameAiManager.Instance.GetDevelopCost(develop.aiID);
+	int engineCost = GameEngineManager.Instance.GetDevelopCost(develop.engineID);
+	int designCost = GameDesignManager.Instance.GetDevelopCost(develop.designID);
+	int graphicsCost = GameGraphicsManager.Instance.GetDevelopCost(develop.graphicsID);
+	int soundCost = GameSoundManager.Instance.GetDevelopCost(develop.soundID);
+	int aiCost = GameAiManager.Instance.GetDevelopCost(develop.aiID);
 
 	costAll += GameGenreManager.Instance.GetDevelopCost(develop.genreID) + GameScopeManager.Instance.GetDevelopCost(develop.scopeID) + GameThemeManager.Instance.GetDevelopCost(develop.themeID) + Singleton<GamePlatformManager>.Instance.GetDevelopCost(develop.platFormID);
 
@@ -375,38 +375,38 @@ private void CheckCost() {
 		switch (FreeSkill.type) {
 		case GameSKillType.Story:
 			if (FreeSkill.id == develop.storyID) {
-				cost3 = 0;
+				storyCost = 0;
 			}
 			break;
 		case GameSKillType.Engine:
 			if (FreeSkill.id == develop.engineID) {
-				feature1 = 0;
+				engineCost = 0;
 			}
 			break;
 		case GameSKillType.Design:
 			if (FreeSkill.id == develop.designID) {
-				feature2 = 0;
+				designCost = 0;
 			}
 			break;
 		case GameSKillType.Graphics:
 			if (FreeSkill.id == develop.graphicsID) {
-				feature3 = 0;
+				graphicsCost = 0;
 			}
 			break;
 		case GameSKillType.Sound:
 			if (FreeSkill.id == develop.soundID) {
-				feature4 = 0;
+				soundCost = 0;
 			}
 			break;
 		case GameSKillType.AI:
 			if (FreeSkill.id == develop.aiID) {
-				feature5 = 0;
+				aiCost = 0;
 			}
 			break;
 		}
 	}
 
-	costAll += cost3 + feature1 + feature2 + feature3 + feature4 + feature5;
+	costAll += storyCost + engineCost + designCost + graphicsCost + soundCost + aiCost;
 	txtCost.text = Tools.FormatMoney(costAll, 0, false);
 
 	develop.developCost = costAll;

@@ -135,7 +135,6 @@ public class DialogBet : Singleton<DialogBet>
     void InitBetArea()
     {
         int id = 1;
-        List<int> BetList= BettingManager.Instance.BetList;
 
         for (int i = 0; i < 10; i++)
             for (int j = 0; j < 5; j++)
@@ -172,7 +171,7 @@ public class DialogBet : Singleton<DialogBet>
         var c = last >= 0 ? ColorWin : ColorLose;
         txtLastWin.color = c;
         c.a = .5f;
-        ((Outline)txtLastWin.GetComponent<Outline>()).effectColor = c;
+        txtLastWin.GetComponent<Outline>().effectColor = c;
     }
 
     void UpdateCountDown()

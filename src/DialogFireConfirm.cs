@@ -109,9 +109,9 @@ public class DialogFireConfirm : MonoBehaviour
         txtArt.text = StuffInfo.artAbility.ToString();
         txtSalary.text = Tools.FormatMoney(StuffInfo.Salary, 0, false);
 
-        progressCode.fillAmount = (float)(StuffInfo.codeAbility / 100.0f);
-        progressDesign.fillAmount = (float)(StuffInfo.designAbility / 100.0f);
-        progressArt.fillAmount = (float)(StuffInfo.artAbility / 100.0f);
+        progressCode.fillAmount = StuffInfo.codeAbility / 100.0f;
+        progressDesign.fillAmount = StuffInfo.designAbility / 100.0f;
+        progressArt.fillAmount = StuffInfo.artAbility / 100.0f;
 
         imgRank.fillAmount = (StuffInfo.level + 1)/ 5.0f;
 

@@ -79,11 +79,11 @@ public class DialogRaise : MonoBehaviour
             Image imgHead = instance.Find("imgHead").GetComponent<Image>();
             imgHead.sprite = StuffManager.Instance.GetHeadIcon(stuff.iconID);
 
-            Text txtTitleName = instance.Find("descSalary").GetComponent<Text>();
-            txtTitleName.text = ConfigSaveFile.Instance.IsChinese ? "当前月薪:" : "Salary:";
+            Text descSalary = instance.Find("descSalary").GetComponent<Text>();
+            descSalary.text = ConfigSaveFile.Instance.IsChinese ? "当前月薪:" : "Salary:";
 
-            Text txtName = txtTitleName.transform.Find("txtTitle").GetComponent<Text>();
-            txtName.text = Tools.FormatMoney(stuff.Salary, 0, false);
+            Text txtSalary = descSalary.transform.Find("txtTitle").GetComponent<Text>();
+            txtSalary.text = Tools.FormatMoney(stuff.Salary, 0, false);
         }
 
         UpdateContent(list.Count);

@@ -48,15 +48,15 @@ public class DialogRank : MonoBehaviour
     {
         List<RankCell> rankList = RankManager.Instance.GetRank();
         int playerFame = PlayerData.Instance.CurrentData.fame;
-        bool isNotMine = false;
+        bool isMineListed = false;
 
         int index = 1;
         int mineValue = 0;
         for (int i = 0; i < rankList.Count; i++)
         {
-            if (!isNotMine && playerFame > rankList[i].fame)
+            if (!isMineListed && playerFame > rankList[i].fame)
             {
-                isNotMine = true;   
+                isMineListed = true;   
                 RankProty proty = Instantiate(RankProty, Parent);
                 proty.gameObject.SetActive(true);
                 proty.InitPlayer(playerFame, index);
@@ -64,7 +64,7 @@ public class DialogRank : MonoBehaviour
                 index++;
             }
 
-            if (isNotMine && index > ConstantData.RANK_MAX_COM)
+            if (isMineListed && index > ConstantData.RANK_MAX_COM)
                 continue;
             
             RankProty tmp = Instantiate(RankProty, Parent);
@@ -73,7 +73,7 @@ public class DialogRank : MonoBehaviour
             index++;
         }
         txtMyFame.text = playerFame.ToString();
-        if (isNotMine)
+        if (isMineListed)
             descMyFame.text = mineValue.ToString();
     }
 }

@@ -209,7 +209,7 @@ public class DialogTranning : Singleton<DialogTranning>
         else if (ConstantData.IS_ALLOW_PURCHASE)
         {
             txtPurchaseNormal.SetActive(false);
-            PurchaseItem item = Singleton<ShopManager>.Instance.GetItemInfo(10001);
+            PurchaseItem item = Singleton<ShopManager>.Instance.GetItemInfo(ShopManager.TrainningPurchaseID);
             Tools.FormatMoneyUI(txtPrice, txtMark, item.Price);
             BtnPurchase.interactable = true;
         }
@@ -224,7 +224,7 @@ public class DialogTranning : Singleton<DialogTranning>
         Singleton<AudioManager>.Instance.PlayClickAudio();
         if (ConstantData.IS_ALLOW_PURCHASE)
         {
-            Singleton<ShopManager>.Instance.PurchaseShopItem(10001);
+            Singleton<ShopManager>.Instance.PurchaseShopItem(ShopManager.TrainningPurchaseID);
         }
         else
         {

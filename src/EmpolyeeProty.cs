@@ -48,13 +48,13 @@ public class EmpolyeeProty : MonoBehaviour
         for (int i = 0; i < Abilitys.Length; i++)
         {
             Transform item = Abilitys[i];
-            Text txtAb = item.Find("desc").GetComponent<Text>();
-            txtAb.text = abs[i] + ":";
-            Text txt = item.Find("txtAb").GetComponent<Text>();
-            txt.text = absVal[i].ToString();
+            Text txtDesc = item.Find("desc").GetComponent<Text>();
+            txtDesc.text = abs[i] + ":";
+            Text txtAb = item.Find("txtAb").GetComponent<Text>();
+            txtAb.text = absVal[i].ToString();
             Image img = item.Find("imgProgress").GetComponent<Image>();
             img.fillAmount = absVal[i] / 100.0f;
-            txtAb.fontSize = IsCh ? 30 : 28;
+            txtDesc.fontSize = IsCh ? 30 : 28;
         }
     }
 }

@@ -69,9 +69,9 @@ private void Start() {
 
 	var config = Singleton<ArchieveManager>.Instance.Config;
 
-	var achiveFirst = config.ArchieveDict[5];
-	var achiveRecord = config.ArchieveDict[9];
-	var titlePower = config.ArchieveDict[13];
+	var achiveFirst = config.ArchieveDict[ArchieveManager.SALE_CHAMPION_ID];
+	var achiveRecord = config.ArchieveDict[ArchieveManager.STAR_STUDIO_ID];
+	var titlePower = config.ArchieveDict[ArchieveManager.GAME_MASTER_ID];
 
 	var isChinese = Singleton<ConfigSaveFile>.Instance.IsChinese;
 
@@ -81,9 +81,9 @@ private void Start() {
 		string.Format(isChinese ? "{0}游戏获得最高销售额{1}" : "{0} game got the highest sales {1}", Colored("1e7635", highMoney.name), Colored("1e7635", Tools.FormatMoney(highMoney.SalesAmount, 0, false))),
 		string.Format(isChinese ? "{0}游戏获得最高评分{1}" : "{0} game got the highest score {1}", Colored("1e7635", higtCommentAll.name), Colored("c1570a", higtCommentAll.CommentAll.ToString())),
 		string.Format(isChinese ? "{0}游戏获得最高{1}粉丝" : "{0} game got the most {1} fans", Colored("1e7635", HighAddFans.name), Colored("95349e", HighAddFans.addFans.ToString())),
-		string.Format(isChinese ? "第{0}年获得{1}<color=#c1570a>成就</color>" : "Won {1} <color=#c1570a>achievement</color> in {0}", ToDate(achiveFirst), Colored("c1570a", Singleton<ArchieveManager>.Instance.archieveDict[5].Name)),
-		string.Format(isChinese ? "第{0}年获得{1}<color=#c1570a>成就</color>" : "Won {1} <color=#c1570a>achievement</color> in {0}", ToDate(achiveRecord), Colored("c1570a", Singleton<ArchieveManager>.Instance.archieveDict[9].Name)),
-		string.Format(isChinese ? "第{0}年获得{1}<color=#c1570a>称号</color>" : "Won the <color=#c1570a>title of</color> {1} in {0}", ToDate(titlePower), Colored("c1570a", Singleton<ArchieveManager>.Instance.archieveDict[13].Name))
+		string.Format(isChinese ? "第{0}年获得{1}<color=#c1570a>成就</color>" : "Won {1} <color=#c1570a>achievement</color> in {0}", ToDate(achiveFirst), Colored("c1570a", Singleton<ArchieveManager>.Instance.archieveDict[ArchieveManager.SALE_CHAMPION_ID].Name)),
+		string.Format(isChinese ? "第{0}年获得{1}<color=#c1570a>成就</color>" : "Won {1} <color=#c1570a>achievement</color> in {0}", ToDate(achiveRecord), Colored("c1570a", Singleton<ArchieveManager>.Instance.archieveDict[ArchieveManager.STAR_STUDIO_ID].Name)),
+		string.Format(isChinese ? "第{0}年获得{1}<color=#c1570a>称号</color>" : "Won the <color=#c1570a>title of</color> {1} in {0}", ToDate(titlePower), Colored("c1570a", Singleton<ArchieveManager>.Instance.archieveDict[ArchieveManager.GAME_MASTER_ID].Name))
 	};
 
 	InitUI(details);

@@ -52,8 +52,7 @@ public class GameReleaseManager : Singleton<GameReleaseManager>
         };
         for (int i = 0; i < tmp.Count; i++)
         {
-            List<float> rate = tmp[i];
-            salesDict.Add(i, rate);
+            salesDict.Add(i, tmp[i]);
         }
 
     }
@@ -76,17 +75,17 @@ public class GameReleaseManager : Singleton<GameReleaseManager>
         int basePrice = 10000;
         int bug = develop.ErrorCount;
         int bugs = develop.BugCount;
-        int fans = 0;
+        int stuffAbility = 0;
         int curFans = Singleton<PlayerData>.Instance.CurrentData.currentFan;
         curFans = curFans < ConstantData.MAX_FANS_NUMBER ? curFans : ConstantData.MAX_FANS_NUMBER;
 
         //员工影响
         foreach (Stuff s in PlayerData.Instance.CurrentData.stuffList)
         {
-            fans += s.Ability;
+            stuffAbility += s.Ability;
         }
 
-        int salesAmount = (int)(develop.AddFactor * basePrice * mediaFactor * (1 + popularFactor + techFactor + currentFac + marketFactor + addFactor - (bug + bugs) / 200.0f + fans / 3.0f / 100.0f / 3.0f) * (0.6f + occFactor) + (curFans / 2.0f) / 1000.0f);
+        int salesAmount = (int)(develop.AddFactor * basePrice * mediaFactor * (1 + popularFactor + techFactor + currentFac + marketFactor + addFactor - (bug + bugs) / 200.0f + stuffAbility / 3.0f / 100.0f / 3.0f) * (0.6f + occFactor) + (curFans / 2.0f) / 1000.0f);
 
         if (ConstantData.IS_DEBUG_MODE)
         {

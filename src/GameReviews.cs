@@ -82,10 +82,10 @@ public class GameReviews : MonoBehaviour
         btnConfirm.onClick.AddListener(OnClickConfirm);
         btnConfirm.GetComponent<GrayButton>().interactable = false;
         GetComponent<DialogBase>().onDialogClose.AddListener(StartSale);
-        bool t = PlayerData.Instance.CurrentData.doubleCardLeftTime > 0;
-        SCPoint.SetActive(!t);
-        SCDoublePoint.SetActive(t);
-        if (t)
+        bool isDoubleCard = PlayerData.Instance.CurrentData.doubleCardLeftTime > 0;
+        SCPoint.SetActive(!isDoubleCard);
+        SCDoublePoint.SetActive(isDoubleCard);
+        if (isDoubleCard)
         {
             txtUsing.text = isChinese ? "使用中" : "In use";
         }

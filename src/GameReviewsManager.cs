@@ -60,7 +60,7 @@ public class GameReviewsManager
         // Ranks 1–6 run from best to worst, rank 7 holds the sequel comments and rank 8 the single
         // cheating comment. Each rank needs at least GAME_REVIEW_COUNT entries for the random
         // pickers below to draw distinct comments.
-        List<GameComment> dic = new List<GameComment>()
+        List<GameComment> comments = new List<GameComment>()
         {  
             //超赞
             new GameComment(){ id = 1, rankID = 1, comment = "玩得停不下来", commentEN="Can't stop playing." },
@@ -135,7 +135,7 @@ public class GameReviewsManager
 
         // Groups the comments by rank for the string picker and indexes them by id for ID lookups,
         // so both tables share the same GameComment objects.
-        foreach(GameComment comment in dic)
+        foreach(GameComment comment in comments)
         {
             if(commentDict.ContainsKey(comment.rankID))
             {
@@ -236,7 +236,7 @@ public class GameReviewsManager
         List<int> pointsSource = new List<int>();
 
         //最高是45 ， 最低是15， 意味着至少有一个是差评
-        if (totalPoint >= 15 && totalPoint <= 40)
+        if (totalPoint >= ConstantData.MIN_REVIEW_POINT && totalPoint <= 40)
         {
             //重新分配
             bool bReCalc = true;
@@ -501,7 +501,7 @@ public class GameReviewsManager
         if(Singleton<HackCheck>.Instance.isHacked)
         {
             //全返回内测的评论
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < ConstantData.GAME_REVIEW_COUNT; i++)
             {
                 commentList.Add(ConstantData.HACK_DEFAULT_COMMENT);
             }

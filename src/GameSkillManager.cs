@@ -160,10 +160,10 @@ public class GameSkillManager
 		}
 		else
 		{
-			int i = GetSkillLevelWithType(type);
+			int level = GetSkillLevelWithType(type);
 			// Any skill with zero money cost also counts as unlocked whatever the level; for
 			// example, level 2 unlocks ids up to 2 plus every free skill.
-			return info.id <= i || info.costMoney == 0;
+			return info.id <= level || info.costMoney == 0;
 		}
 	}
 	/// <summary>
@@ -443,8 +443,7 @@ public class GameSkillManager
 		PlayerData.ResearchInfo info = Singleton<PlayerData>.Instance.CurResearchInfo;
 		// Null means no research is in progress.
 		if (info == null) return null;
-		Skill skill = GetVerySkillInfo(info.type, info.id);
-		return skill;
+		return GetVerySkillInfo(info.type, info.id);
 	}
 	public Skill GetVerySkillInfo(GameSKillType type, int id)
 	{
