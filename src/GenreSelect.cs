@@ -36,9 +36,9 @@ public class GenreSelect : MonoBehaviour
             go.GetComponentInChildren<Text>().text = unlock ? info.Name : "?";
             go.onClick.AddListener(() =>
             {
-                OnSelectTheme(info);
+                OnSelectSkill(info);
             });
-            go.GetComponent<Button>().interactable = unlock;
+            go.interactable = unlock;
             go.transform.Find("imgLock").gameObject.SetActive(!unlock);
             if (!unlock)
             {
@@ -50,7 +50,7 @@ public class GenreSelect : MonoBehaviour
         PanelSelect.UpdateHorizontalSize((skillist.Count + 1) / 2, true);
     }
 
-    private void OnSelectTheme(Skill info)
+    private void OnSelectSkill(Skill info)
     {
         Singleton<DevelopGame>.Instance.OnSelectItem(SkillType, info);
         Destroy(gameObject);

@@ -34,8 +34,7 @@ public class LotteryConfig
     {
         get
         {
-            string s = LeftFreeTime + "|" + LeftVideoTime + "|" + CountDown;
-            return s;
+            return LeftFreeTime + "|" + LeftVideoTime + "|" + CountDown;
         }
         set
         {

@@ -64,16 +64,16 @@ public class MarketConfig
 	{
 		get {
 			float factor = 0.0f;
-			float temp = 0.0f;
+			float total = 0.0f;
 			float max = 0.0f;
 			foreach (var id in curMarket) {
 				float curFactor = Singleton<MarketManager>.Instance.marketDict[id].factor;
 				if (curFactor > max) {
 					max = curFactor;
 				}
-				temp += curFactor;
+				total += curFactor;
 			}
-			factor = max + (temp - max) * 0.3f;
+			factor = max + (total - max) * 0.3f;
 			return factor;
 		}
 	}
@@ -225,7 +225,7 @@ public class MarketManager : Singleton<MarketManager>
 			nameEn = "World E-sports Association's advertising",
 			desc = "效果会因游戏品质不同提升10~400%不等的基础销量",
 			descEn = "Increase the basic sales volume of 10~400% due to different game quality.",
-			purchaseID = 40001
+			purchaseID = ShopManager.PromotionPurchaseID
 		});
 
 		foreach (var item in list) {
@@ -263,11 +263,11 @@ public class MarketManager : Singleton<MarketManager>
 		} else { // 有购买ID
 
 			if (ConstantData.IS_ALLOW_PURCHASE) {
-				Singleton<ShopManager>.Instance.PurchaseShopItem (40001);
+				Singleton<ShopManager>.Instance.PurchaseShopItem (ShopManager.PromotionPurchaseID);
 			} else {
 				Singleton<LiverpoorManager>.Instance.ResetMarket ();
 				Singleton<PlayerData>.Instance.MinusPlayerMoney (info.cost);
-				PurchaseItem purchaseItem = Singleton<ShopManager>.Instance.GetItemInfo (40001);
+				PurchaseItem purchaseItem = Singleton<ShopManager>.Instance.GetItemInfo (ShopManager.PromotionPurchaseID);
 				AddPromotionTime (purchaseItem.extraNum);
 			}
 		}
@@ -318,7 +318,7 @@ public class MarketManager : Singleton<MarketManager>
 		string sure = isChinese ? "￥60续约" : "$8.99 renew";
 		string cancel = isChinese ? "不续约" : "no renew";
 		Singleton<DialogManager>.Instance.ShowConfirm (title, desc, delegate {
-			Singleton<ShopManager>.Instance.PurchaseShopItem (40001);
+			Singleton<ShopManager>.Instance.PurchaseShopItem (ShopManager.PromotionPurchaseID);
 		}, sure, cancel);
 	}
 }

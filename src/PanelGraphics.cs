@@ -116,8 +116,6 @@ public class PanelGraphics : MonoBehaviour
         {
             InitGameBaseInfo(withGameID);
         }
-        int amount = sales;
-
         SaleMoney += sales;
         SaleCount += (int)(sales / GamePrice);
         txtSale.Change(SaleMoney);
@@ -126,7 +124,7 @@ public class PanelGraphics : MonoBehaviour
         UpdateBase(sales);
         GraphicsProty obj = Instantiate(ItemProty, transform);
         obj.gameObject.SetActive(true);
-        obj.StartWithAmount(LineColors[ColorIndex], amount, CurBase);
+        obj.StartWithAmount(LineColors[ColorIndex], sales, CurBase);
         AudioManager.Instance.PlaySaleRecordAudio();
 
         ItemList.Add(obj);

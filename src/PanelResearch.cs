@@ -52,7 +52,7 @@ public class PanelResearch : Singleton<PanelResearch> {
     private void InitTutorialPart() {
         isTutorialing = Singleton<TutorialManager>.Instance.isTechkTutorial;
         if (isTutorialing) {
-            GameTheme theme = GameThemeManager.Instance.themeDict[7];
+            GameTheme theme = GameThemeManager.Instance.themeDict[TutorialManager.SampleThemeID];
             if (!Tools.CheckIsMoneyEnought(theme.costMoney, false) || theme.costSC > Singleton<PlayerData>.Instance.CurrentData.currentSC) {  // SC/钞票钱不够支持研发
                 isTutorialing = false;
             }

@@ -211,11 +211,11 @@ public class PanelUnlock : MonoBehaviour
 	void InitWorkPlace (int id)
 	{
 		WorkPlace place = Singleton<WorkPlaceManager>.Instance.workPlaceDict [id];
-		Button Proty = Instantiate<Button> (Singleton<PanelBottom>.Instance.BtnPlace, IconParent);
-		Proty.gameObject.SetActive (true); 
-		Destroy (Proty.GetComponent<Button> ());
-		Proty.GetComponent<ButtonName> ().SetButtonName (place.name, place.nameEN);
-		Transform lottery = Proty.transform.Find ("LotteryAni");
+		Button button = Instantiate<Button> (Singleton<PanelBottom>.Instance.BtnPlace, IconParent);
+		button.gameObject.SetActive (true); 
+		Destroy (button.GetComponent<Button> ());
+		button.GetComponent<ButtonName> ().SetButtonName (place.name, place.nameEN);
+		Transform lottery = button.transform.Find ("LotteryAni");
 		if (lottery) {
 			Destroy (lottery.gameObject);
 		}

@@ -314,7 +314,7 @@ public class PlayerData : Singleton<PlayerData> {
         }
         else
         {
-            Singleton<ShopManager>.Instance.PurchaseShopItem(30001);
+            Singleton<ShopManager>.Instance.PurchaseShopItem(ShopManager.WorkPlacePurchaseID);
         }
     }
 
@@ -739,7 +739,7 @@ public class PlayerData : Singleton<PlayerData> {
     {
         if (!ConstantData.IS_ALLOW_PURCHASE)
         {
-            MinusSCPoint(300);
+            MinusSCPoint(LiverpoorManager.UnlockTrainSC);
         }
         CurrentData.isUnlockTrainning = true;
         //在每位員工身上設立

@@ -81,12 +81,11 @@ public class RankManager : Singleton<RankManager>
         list.Add(new RankCell() { id = 9, name = "MS Studio", fame = 37000, RangeMax = 360 });
         list.Add(new RankCell() { id = 10, name = "WESTWOUD", fame = 22000, RangeMax = 360 });
 
-        List<RankCell> Read_CellList = list;
         List<int> fameList = PlayerData.Instance.CurrentRank;
 
-        for (int i = 0; i < Read_CellList.Count; i++)
+        for (int i = 0; i < list.Count; i++)
         {
-            RankCell cell = Read_CellList[i];
+            RankCell cell = list[i];
             cell.fame = fameList[i];
             RankDict.Add(cell.id, cell);
         }

@@ -52,7 +52,7 @@ public class ResearchOther : MonoBehaviour
         int index = 0;
         foreach (Skill skill in skillList)
         {
-            if (withTutorial && skill.id != 7)
+            if (withTutorial && skill.id != TutorialManager.SampleThemeID)
                 continue;
 
             ResearchContentProty newPro = Instantiate(ContentProty, PanelContent.transform);
@@ -68,7 +68,7 @@ public class ResearchOther : MonoBehaviour
 
             if (GameSkillManager.Instance.IsSkillUnlock(CurrentType,skill))
             {
-                selectBtn.GetComponent<Button>().onClick.RemoveAllListeners();
+                selectBtn.onClick.RemoveAllListeners();
                 newPro.SetLearned();
             }
             else

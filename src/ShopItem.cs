@@ -32,23 +32,23 @@ public class ShopItem : MonoBehaviour
         imgItem.sprite = sprite;
         imgItem.GetComponent<RectTransform>().sizeDelta = sprite.rect.size;
         string amount = string.Empty;
-        string SCMask = "<quad name=iconMoney size=36 width=1 />";
-        string GemMask = "<quad name=iconSC size=36 width=1 />";
+        string MoneyMask = "<quad name=iconMoney size=36 width=1 />";
+        string SCMask = "<quad name=iconSC size=36 width=1 />";
         txtAmount.fontSize = 36;
         switch (info.type)
         {
             //金钱和道具
             case 0:
-                amount = SCMask + Tools.FormatMoney(info.addMoney) + "   "
-                    + GemMask + info.addSc;
+                amount = MoneyMask + Tools.FormatMoney(info.addMoney) + "   "
+                    + SCMask + info.addSc;
                 break;
             //道具
             case 1:
-                amount = GemMask + info.addSc;
+                amount = SCMask + info.addSc;
                 break;
             //金钱
             case 2:
-                amount = SCMask + Tools.FormatMoney(info.addMoney);
+                amount = MoneyMask + Tools.FormatMoney(info.addMoney);
                 break;
             //获取游戏
             case 3:

@@ -375,18 +375,18 @@ public class Timeline : Singleton<Timeline>
     /// <summary>
     /// 显示系列游戏的销售额达到了新的档位
     /// </summary>
-    void ShowSaleEvent(GameHistory history, int level)
+    void ShowSaleEvent(GameHistory history, int saleMark)
     {
 
         string descStr = HintDict[SaleEventID].Desc;
         string nameStr = string.Empty;
-        if (level < 1000000)
+        if (saleMark < 1000000)
         {
-            nameStr = string.Format("{0}K", level / 1000);
+            nameStr = string.Format("{0}K", saleMark / 1000);
         }
         else
         {
-            nameStr = string.Format("{0}M", level / 1000000);
+            nameStr = string.Format("{0}M", saleMark / 1000000);
         }
 
         var str = string.Format(descStr,

@@ -63,9 +63,9 @@ public static class Tools
     /// <summary>
     /// 现在是否已是时间戳之后的另一天(本地日期)
     /// </summary>
-    public static bool isAnotherDay(int lastTimeStamp)
+    public static bool isAnotherDay(int timeStamp)
     {
-        DateTime last = DateTimeOffset.FromUnixTimeSeconds(lastTimeStamp).LocalDateTime.Date;
+        DateTime last = DateTimeOffset.FromUnixTimeSeconds(timeStamp).LocalDateTime.Date;
         return DateTime.Now.Date != last;
     }
 

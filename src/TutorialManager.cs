@@ -235,7 +235,7 @@ public class TutorialManager : Singleton<TutorialManager>
         var info = GetTutorialInfo();
         // A type other than None must equal the next step's number; with tutorialStep 4,
         // GameComplete (5) opens step 5 and any other type is ignored.
-        if (info.steps == (int)type || (int)type == 0)
+        if (info.steps == (int)type || type == ConditionType.None)
             StartCoroutine(StartTutorialInTime());
     }
 

@@ -69,19 +69,19 @@ public class UnlockPanel : MonoBehaviour
                 amount = Singleton<LiverpoorManager>.Instance.LiverConfig.officeCount;
                 all = LiverpoorManager.OfficeMaxTime;
                 leftTime = Singleton<LiverpoorManager>.Instance.LiverConfig.officeLeft;
-                TotalTime = 3;
+                TotalTime = LiverpoorManager.OfficeDefaultTime;
                 break;
             case VideoType.Market:
                 amount = Singleton<LiverpoorManager>.Instance.LiverConfig.marketCount;
                 all = LiverpoorManager.MarketMaxTime;
                 leftTime = Singleton<LiverpoorManager>.Instance.LiverConfig.marketLeft;
-                TotalTime = 3;
+                TotalTime = LiverpoorManager.MarketDefaultTime;
                 break;
             case VideoType.Train:
                 amount = Singleton<LiverpoorManager>.Instance.LiverConfig.trainCount;
                 all = LiverpoorManager.TrainMaxTime;
                 leftTime = Singleton<LiverpoorManager>.Instance.LiverConfig.trainLeft;
-                TotalTime = 3;
+                TotalTime = LiverpoorManager.TrainDefaultTime;
                 break;
             default:
                 break;

@@ -35,12 +35,12 @@ public class WorkPlaceManager : Singleton<WorkPlaceManager>
         if (ConstantData.IS_ALLOW_PURCHASE)
         {
             // 若开启了内购 - 通过内购解锁
-            list.Add(new WorkPlace() { id = 6, name = "海景办公大楼", nameEN = "Sea view office", unlockMoney = 0, unlockSC = 0, payment = 800000, purchaseID = 30001, maxStuff = 8 });
+            list.Add(new WorkPlace() { id = 6, name = "海景办公大楼", nameEN = "Sea view office", unlockMoney = 0, unlockSC = 0, payment = 800000, purchaseID = ShopManager.WorkPlacePurchaseID, maxStuff = 8 });
         }
         else
         {
             // 未开启内购 - 直接人气解锁 
-            list.Add(new WorkPlace() { id = 6, name = "海景办公大楼", nameEN = "Sea view office", unlockMoney = 0, unlockSC = 1000, payment = 1000000, purchaseID = 30001, maxStuff = 8 });
+            list.Add(new WorkPlace() { id = 6, name = "海景办公大楼", nameEN = "Sea view office", unlockMoney = 0, unlockSC = 1000, payment = 1000000, purchaseID = ShopManager.WorkPlacePurchaseID, maxStuff = 8 });
         }
         
         foreach (var place in list)
